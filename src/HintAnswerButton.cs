@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+
+public class HintAnswerButton : MonoBehaviour
+{
+	public void OnHintAnswerButton()
+    {
+        GameObject objHintBoard = gameObject.transform.parent.gameObject;
+        objHintBoard.SendMessage("OnAnserButton");
+    }
+}

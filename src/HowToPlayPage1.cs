@@ -1,0 +1,35 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class HowToPlayPage1 : HowToPlayPage {
+
+	public Image m_TapImage;
+
+	public Sprite m_TapSprite;
+	public Sprite m_TapOffSprite;
+
+	float m_Timer;
+	bool m_OnTap;
+
+	protected override void OnEnable () {
+
+		base.OnEnable();
+
+		m_Timer = 0.0f;
+		m_TapImage.sprite = m_TapOffSprite;
+		m_OnTap = false;
+	}
+
+	void Update () {
+		m_Timer += Time.deltaTime;
+		if (m_Timer >= 0.7f) {
+			if (m_OnTap) {
+				m_TapImage.sprite = m_TapOffSprite;
+			} else {
+				m_TapImage.sprite = m_TapSprite;
+			}
+			m_OnTap = !m_OnTap;
+			m_Timer = 0.0f;
+		}
+	}
+}
