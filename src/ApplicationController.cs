@@ -8,6 +8,7 @@
  * overlay images and use raycastTarget to block input while an overlay is shown.
  */
 using UnityEngine;
+using ADG;
 using System.Collections;
 using UnityEngine.UI;
 using DG.Tweening;

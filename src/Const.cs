@@ -224,4 +224,42 @@ public static class Const
         public static readonly int AO = 3;              //青
         public static readonly int AKA = 4;             //赤
     }
+
+    //文字列リテラル(タグ名、オブジェクト名、メッセージ名)
+    public static class StringLiteral
+    {
+        //タグ
+        public const string AudioMixerControllerTag = "AudioMixerController";
+        public const string UIControllerTag = "UIController";
+        public const string ItemControllerTag = "ItemController";
+        public const string RoomControllerTag = "RoomController";
+
+        //ヒントボードのオブジェクト名
+        public const string HintRightButton = "HintRightButton";
+        public const string HintLeftButton = "HintLeftButton";
+        public const string HintAnswerButton = "HintAnswerButton";
+        public const string HintCloseButton = "HintCloseButton";
+        public const string CloseImage = "CloseImage";
+        public const string HintItemBG = "HintItemBG";
+
+        //ヒントページへのメッセージ
+        public const string SetHintPage = "SetHintPage";
+
+        //引き出しのタグ
+        public const string Hikidashi1 = "Hikidashi1";
+        public const string Hikidashi2 = "Hikidashi2";
+        public const string Hikidashi3 = "Hikidashi3";
+        public const string Hikidashi4 = "Hikidashi4";
+
+        //開き(扉)のタグ
+        public const string Hiraki1 = "Hiraki1";
+        public const string Hiraki2 = "Hiraki2";
+        public const string Hiraki3 = "Hiraki3";
+        public const string Hiraki4 = "Hiraki4";
+        public const string Hiraki5 = "Hiraki5";
+
+        //部屋のオブジェクト名
+        public const string darkLight_shomeiSwitch = "darkLight_shomeiSwitch";
+        public const string yo_hintDenkiStand = "yo_hintDenkiStand";
+    }
 }

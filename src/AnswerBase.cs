@@ -1,0 +1,2 @@
+//答えのページはヒントのページと同じ動き(HintBase)をする
+public class AnswerBase : HintBase {}

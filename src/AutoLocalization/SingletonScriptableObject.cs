@@ -1,0 +1,25 @@
+/*
+ * A ScriptableObject with one shared instance, Entity. It is created with CreateInstance the first
+ * time it is read (or again if it was destroyed), so Entity is never null.
+ */
+using UnityEngine;
+
+namespace AutoLocalization
+{
+	public class SingletonScriptableObject<T> : ScriptableObject where T : ScriptableObject
+	{
+		private static T s_Entity;
+
+		public static T Entity
+		{
+			get
+			{
+				if (s_Entity == null)
+				{
+					s_Entity = ScriptableObject.CreateInstance<T>();
+				}
+				return s_Entity;
+			}
+		}
+	}
+}

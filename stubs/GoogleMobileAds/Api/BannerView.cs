@@ -1,0 +1,56 @@
+/*
+ * Stand-in for the Google Mobile Ads SDK: a banner view. LoadAd loads at once and raises
+ * OnAdLoaded, or OnAdFailedToLoad when the ad unit id is empty, as the real service refuses such a
+ * request. Each call prints one line; nothing is drawn and no ad service is reached.
+ */
+namespace GoogleMobileAds.Api
+{
+    using System;
+
+    public class BannerView
+    {
+        private readonly string adUnitId;
+        private readonly AdSize adSize;
+        private readonly AdPosition position;
+
+        public event EventHandler<EventArgs> OnAdLoaded;
+        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+
+        public BannerView(string adUnitId, AdSize adSize, AdPosition position)
+        {
+            this.adUnitId = adUnitId;
+            this.adSize = adSize;
+            this.position = position;
+            Log("created, " + adSize + " at " + position);
+        }
+
+        public void LoadAd(AdRequest request)
+        {
+            if (string.IsNullOrEmpty(this.adUnitId))
+            {
+                string message = "Invalid request: the ad unit id is empty";
+                Log("LoadAd failed: " + message);
+                if (this.OnAdFailedToLoad != null)
+                {
+                    this.OnAdFailedToLoad(this, new AdFailedToLoadEventArgs() { Message = message });
+                }
+                return;
+            }
+            Log("LoadAd, loaded");
+            if (this.OnAdLoaded != null)
+            {
+                this.OnAdLoaded(this, EventArgs.Empty);
+            }
+        }
+
+        public void Destroy()
+        {
+            Log("Destroy");
+        }
+
+        private void Log(string text)
+        {
+            UnityEngine.Debug.Log("[GoogleMobileAds stand-in] BannerView " + this.adUnitId + " " + text);
+        }
+    }
+}

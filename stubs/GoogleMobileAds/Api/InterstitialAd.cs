@@ -1,0 +1,84 @@
+/*
+ * Stand-in for the Google Mobile Ads SDK: a full-screen interstitial ad. LoadAd loads at once and
+ * raises OnAdLoaded, or OnAdFailedToLoad when the ad unit id is empty, as the real service refuses
+ * such a request. IsLoaded is true from a load until the ad is shown. Show raises OnAdOpening, then
+ * OnAdClosed, as if the ad had been watched and closed. Each call prints one line; nothing is
+ * shown and no ad service is reached.
+ */
+namespace GoogleMobileAds.Api
+{
+    using System;
+
+    public class InterstitialAd
+    {
+        private readonly string adUnitId;
+        private bool loaded;
+
+        public event EventHandler<EventArgs> OnAdLoaded;
+        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+        public event EventHandler<EventArgs> OnAdOpening;
+        public event EventHandler<EventArgs> OnAdClosed;
+
+        public InterstitialAd(string adUnitId)
+        {
+            this.adUnitId = adUnitId;
+            Log("created");
+        }
+
+        public void LoadAd(AdRequest request)
+        {
+            if (string.IsNullOrEmpty(this.adUnitId))
+            {
+                string message = "Invalid request: the ad unit id is empty";
+                this.loaded = false;
+                Log("LoadAd failed: " + message);
+                if (this.OnAdFailedToLoad != null)
+                {
+                    this.OnAdFailedToLoad(this, new AdFailedToLoadEventArgs() { Message = message });
+                }
+                return;
+            }
+            this.loaded = true;
+            Log("LoadAd, loaded");
+            if (this.OnAdLoaded != null)
+            {
+                this.OnAdLoaded(this, EventArgs.Empty);
+            }
+        }
+
+        public bool IsLoaded()
+        {
+            return this.loaded;
+        }
+
+        public void Show()
+        {
+            if (!this.loaded)
+            {
+                Log("Show: no ad loaded, nothing shown");
+                return;
+            }
+            this.loaded = false;
+            Log("Show, opened and closed");
+            if (this.OnAdOpening != null)
+            {
+                this.OnAdOpening(this, EventArgs.Empty);
+            }
+            if (this.OnAdClosed != null)
+            {
+                this.OnAdClosed(this, EventArgs.Empty);
+            }
+        }
+
+        public void Destroy()
+        {
+            this.loaded = false;
+            Log("Destroy");
+        }
+
+        private void Log(string text)
+        {
+            UnityEngine.Debug.Log("[GoogleMobileAds stand-in] InterstitialAd " + this.adUnitId + " " + text);
+        }
+    }
+}

@@ -1,0 +1,92 @@
+/*
+ * Stand-in for the Google Mobile Ads SDK: the rewarded video ad, one shared Instance. LoadAd loads
+ * at once and raises OnAdLoaded, or OnAdFailedToLoad when the ad unit id is empty, as the real
+ * service refuses such a request. IsLoaded is true from a load until the ad is shown. Show raises
+ * OnAdStarted, OnAdRewarded and OnAdClosed in that order, as if the video had been watched to the
+ * end. Each call prints one line; nothing is played and no ad service is reached.
+ */
+namespace GoogleMobileAds.Api
+{
+    using System;
+
+    public class RewardBasedVideoAd
+    {
+        private static readonly RewardBasedVideoAd instance = new RewardBasedVideoAd();
+
+        private string adUnitId;
+        private bool loaded;
+
+        public event EventHandler<EventArgs> OnAdLoaded;
+        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+        public event EventHandler<EventArgs> OnAdStarted;
+        public event EventHandler<Reward> OnAdRewarded;
+        public event EventHandler<EventArgs> OnAdClosed;
+
+        private RewardBasedVideoAd()
+        {
+        }
+
+        public static RewardBasedVideoAd Instance
+        {
+            get
+            {
+                return instance;
+            }
+        }
+
+        public void LoadAd(AdRequest request, string adUnitId)
+        {
+            this.adUnitId = adUnitId;
+            if (string.IsNullOrEmpty(adUnitId))
+            {
+                string message = "Invalid request: the ad unit id is empty";
+                this.loaded = false;
+                Log("LoadAd failed: " + message);
+                if (this.OnAdFailedToLoad != null)
+                {
+                    this.OnAdFailedToLoad(this, new AdFailedToLoadEventArgs() { Message = message });
+                }
+                return;
+            }
+            this.loaded = true;
+            Log("LoadAd, loaded");
+            if (this.OnAdLoaded != null)
+            {
+                this.OnAdLoaded(this, EventArgs.Empty);
+            }
+        }
+
+        public bool IsLoaded()
+        {
+            return this.loaded;
+        }
+
+        public void Show()
+        {
+            if (!this.loaded)
+            {
+                Log("Show: no ad loaded, nothing shown");
+                return;
+            }
+            this.loaded = false;
+            Log("Show, started, rewarded and closed");
+            if (this.OnAdStarted != null)
+            {
+                this.OnAdStarted(this, EventArgs.Empty);
+            }
+            if (this.OnAdRewarded != null)
+            {
+                this.OnAdRewarded(this, new Reward());
+            }
+            if (this.OnAdClosed != null)
+            {
+                this.OnAdClosed(this, EventArgs.Empty);
+            }
+        }
+
+        private void Log(string text)
+        {
+            UnityEngine.Debug.Log("[GoogleMobileAds stand-in] RewardBasedVideoAd " + this.adUnitId + " " + text);
+        }
+    }
+}

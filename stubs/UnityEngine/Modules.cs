@@ -1,0 +1,173 @@
+/*
+ * Stand-in for the Unity engine: the smaller modules the scripts use (UnityEngine.SceneManagement,
+ * .Audio, .Playables, .U2D, .EventSystems, .iOS) and WWW. A scene load completes over the frame
+ * loop and, in Single mode, destroys every root object not kept by DontDestroyOnLoad (scenes
+ * themselves are not written). WWW makes a real HTTP GET.
+ */
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Threading.Tasks;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine
+{
+	public class WWW : CustomYieldInstruction, IDisposable
+	{
+		static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+		readonly Task<byte[]> m_Task;
+
+		public WWW(string url)
+		{
+			this.url = url;
+			m_Task = s_Client.GetByteArrayAsync(url);
+		}
+
+		public string url { get; private set; }
+		public bool isDone { get { return m_Task.IsCompleted; } }
+		public override bool keepWaiting { get { return !isDone; } }
+		public string error
+		{
+			get
+			{
+				if (!isDone || m_Task.Status == TaskStatus.RanToCompletion) return null;
+				Exception e = m_Task.Exception?.GetBaseException();
+				return e != null ? e.Message : "canceled";
+			}
+		}
+		public byte[] bytes { get { return isDone && error == null ? m_Task.Result : new byte[0]; } }
+		public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
+		/// <summary>The downloaded image; its pixels are not decoded by the stand-in.</summary>
+		public Texture2D textureNonReadable { get { return isDone && error == null ? new Texture2D(0, 0) { name = url } : null; } }
+		public Texture2D texture { get { return textureNonReadable; } }
+		public void Dispose() { }
+	}
+}
+
+namespace UnityEngine.SceneManagement
+{
+	public enum LoadSceneMode { Single = 0, Additive = 1 }
+
+	public struct Scene
+	{
+		public string name { get; internal set; }
+	}
+
+	public static class SceneManager
+	{
+		static string s_Active = "";
+
+		public static Scene GetActiveScene() { return new Scene { name = s_Active }; }
+
+		public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
+		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
+		{
+			return new AsyncOperation(() =>
+			{
+				if (mode == LoadSceneMode.Single)
+				{
+					Engine.LoadSingleScene();
+					s_Active = sceneName;
+				}
+			});
+		}
+		public static void LoadScene(string sceneName) { Engine.LoadSingleScene(); s_Active = sceneName; }
+	}
+}
+
+namespace UnityEngine.Audio
+{
+	public class AudioMixerGroup : Object { }
+
+	public class AudioMixer : Object
+	{
+		readonly Dictionary<string, float> m_Values = new Dictionary<string, float>();
+		public bool SetFloat(string name, float value) { m_Values[name] = value; return true; }
+		public bool GetFloat(string name, out float value) { return m_Values.TryGetValue(name, out value); }
+		public bool ClearFloat(string name) { return m_Values.Remove(name); }
+	}
+}
+
+namespace UnityEngine.Playables
+{
+	public enum PlayState { Paused = 0, Playing = 1 }
+
+	public class PlayableAsset : ScriptableObject { }
+
+	/// <summary>A timeline is not played: Play sets Playing for the director's duration, then Paused.</summary>
+	public class PlayableDirector : Behaviour
+	{
+		float m_Start = -1f;
+		bool m_Playing;
+		public double duration { get; set; }
+		public double time { get; set; }
+		public PlayableAsset playableAsset { get; set; }
+		public PlayState state
+		{
+			get
+			{
+				if (m_Playing && duration > 0 && Time.time - m_Start >= duration) m_Playing = false;
+				return m_Playing ? PlayState.Playing : PlayState.Paused;
+			}
+		}
+		public void Play() { m_Start = Time.time; m_Playing = true; }
+		public void Stop() { m_Playing = false; }
+		public void Pause() { m_Playing = false; }
+	}
+}
+
+namespace UnityEngine.U2D
+{
+	public class SpriteAtlas : Object
+	{
+		public List<Sprite> sprites = new List<Sprite>();
+		public Sprite GetSprite(string name) { return sprites.FirstOrDefault(s => s.name == name); }
+	}
+}
+
+namespace UnityEngine.EventSystems
+{
+	public interface IEventSystemHandler { }
+
+	public class UIBehaviour : MonoBehaviour { }
+
+	public class EventSystem : UIBehaviour { }
+
+	public class BaseEventData
+	{
+		public BaseEventData(EventSystem eventSystem) { }
+	}
+
+	public static class ExecuteEvents
+	{
+		public delegate void EventFunction<T1>(T1 handler, BaseEventData eventData);
+
+		/// <summary>Calls the function on every active, enabled component of the target that is a T.</summary>
+		public static bool Execute<T>(GameObject target, BaseEventData eventData, EventFunction<T> functor) where T : IEventSystemHandler
+		{
+			if (target == null || !target.activeInHierarchy) return false;
+			bool handled = false;
+			foreach (Component c in target.m_Components.ToList())
+			{
+				if (!(c is T) || c is Behaviour && !((Behaviour)c).enabled) continue;
+				functor((T)(object)c, eventData);
+				handled = true;
+			}
+			return handled;
+		}
+	}
+}
+
+namespace UnityEngine.iOS
+{
+	public static class Device
+	{
+		/// <summary>The in-app review prompt: nothing is shown; one line is printed.</summary>
+		public static bool RequestStoreReview()
+		{
+			Console.WriteLine("RequestStoreReview: the in-app review prompt");
+			return true;
+		}
+	}
+}

@@ -1,0 +1,39 @@
+/*
+ * The base of every test: a clean engine (no objects, time at zero, a release build, the default
+ * screen), a PlayerPrefs file of the test's own, and ApplicationController's shared statics back
+ * at their start values. Tests run one at a time, as they share that state.
+ */
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using EngineHost;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class GameTest : IDisposable
+{
+	protected readonly string PrefsFile = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N") + ".txt");
+
+	protected GameTest()
+	{
+		HostLoop.Reset(PrefsFile);
+		foreach (FieldInfo f in typeof(ApplicationController).GetFields(BindingFlags.Public | BindingFlags.Static))
+		{
+			object v = f.GetValue(null);
+			if (v is Array) Array.Clear((Array)v, 0, ((Array)v).Length);
+			else if (f.FieldType.IsValueType) f.SetValue(null, Activator.CreateInstance(f.FieldType));
+		}
+		for (int i = 0; i < ApplicationController.itemTBL.Length; i++) ApplicationController.itemTBL[i] = 99;
+	}
+
+	/// <summary>A script's exception fails the test: Unity would only log it.</summary>
+	public virtual void Dispose()
+	{
+		var errors = HostLoop.ScriptExceptions.ToArray();
+		HostLoop.Reset(PrefsFile);
+		File.Delete(PrefsFile);
+		if (errors.Length > 0) throw new AggregateException("a script threw", errors);
+	}
+}
