@@ -38,10 +38,17 @@ public class TitleScene
 		return go;
 	}
 
-	/// <summary>Builds the scene with the ApplicationController's lowest accepted save version.</summary>
+	/// <summary>Loads the scene with the ApplicationController's lowest accepted save version.</summary>
 	public static TitleScene Build(int setVersionNo = 1)
 	{
 		TitleScene s = new TitleScene();
+		HostLoop.LoadScene(() => s.Create(setVersionNo));
+		return s;
+	}
+
+	void Create(int setVersionNo)
+	{
+		TitleScene s = this;
 
 		GameObject camObj = Tagged("Main Camera", "MainCamera");
 		s.camera = camObj.AddComponent<Camera>();
@@ -51,7 +58,7 @@ public class TitleScene
 		// UI: title, game and clear groups, and the buttons InitUI places for each aspect.
 		GameObject uiObj = Tagged("UIController", "UIController");
 		s.titleUI = Child(canvas, "TitleUI");
-		s.titleUI.SetActive(false);
+		s.titleUI.SetActive(false);	// hidden until UIController.DispTitle shows it
 		s.gameUI = Child(canvas, "GameUI");
 		s.clearUI = Child(canvas, "ClearUI");
 		GameObject titleObj = Child(s.titleUI, "Title");
@@ -121,7 +128,6 @@ public class TitleScene
 		GameObject appObj = new GameObject("ApplicationController");
 		GameObject fadeObj = Child(canvas, "FadeObj");
 		GameObject debugObj = Child(canvas, "DebugObj");
-		appObj.SetActive(false);
 		s.app = appObj.AddComponent<ApplicationController>();
 		HostLoop.SetField(s.app, "setVersionNo", setVersionNo);
 		HostLoop.SetField(s.app, "m_FadeImage", Child(fadeObj, "FadeImage").AddComponent<Image>());
@@ -129,8 +135,6 @@ public class TitleScene
 		HostLoop.SetField(s.app, "m_DebugObj", debugObj);
 		HostLoop.SetField(s.app, "m_DebugFPSText", Child(debugObj, "FPSText").AddComponent<Text>());
 		HostLoop.SetField(s.app, "m_DebugScreenText", Child(debugObj, "ScreenText").AddComponent<Text>());
-		appObj.SetActive(true);
-		return s;
 	}
 
 	/// <summary>What the title shows: Start or Continue.</summary>

@@ -115,8 +115,25 @@ namespace UnityEngine
 			return null;
 		}
 
+		static int s_Loading;
+		static readonly List<Component> s_Deferred = new List<Component>();
+
+		/// <summary>Builds objects as a scene load does: every Awake and OnEnable runs after all are built.</summary>
+		internal static void Load(Action build)
+		{
+			s_Loading++;
+			try { build(); }
+			finally { s_Loading--; }
+			if (s_Loading > 0) return;
+			List<Component> deferred = s_Deferred.ToList();
+			s_Deferred.Clear();
+			foreach (Component c in deferred)
+				if (!c.m_Destroyed && c.gameObject.activeInHierarchy) Activate(c);
+		}
+
 		internal static void Activate(Component c)
 		{
+			if (s_Loading > 0) { if (!s_Deferred.Contains(c)) s_Deferred.Add(c); return; }
 			MonoBehaviour mb = c as MonoBehaviour;
 			if (mb == null) { c.EngineActivated(); return; }
 			if (!mb.m_Awoken)
@@ -400,6 +417,8 @@ namespace UnityEngine
 			s_Operations.Clear();
 			s_Exceptions.Clear();
 			s_FrameCount = 0;
+			s_Deferred.Clear();
+			s_Loading = 0;
 		}
 	}
 }
