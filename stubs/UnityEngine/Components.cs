@@ -62,7 +62,11 @@ namespace UnityEngine
 			set { m_Instance = value; }
 		}
 		public Material[] materials { get { return new[] { material }; } set { if (value.Length > 0) material = value[0]; } }
-		internal void CopyFrom(Renderer src) { enabled = src.enabled; m_Shared = src.m_Shared; }
+		internal void CopyFrom(Renderer src)
+		{
+			m_Shared = src.m_Shared;
+			m_Instance = src.m_Instance == null ? null : new Material(src.m_Instance);
+		}
 	}
 
 	public class MeshRenderer : Renderer { }

@@ -165,8 +165,10 @@ namespace UnityEngine
 					yield return f;
 		}
 
+		/// <summary>What Unity serializes: a script's public and [SerializeField] fields, and all of a built-in component's state.</summary>
 		static bool Serialized(FieldInfo f)
 		{
+			if (f.DeclaringType.Assembly == typeof(Object).Assembly) return true;
 			if (f.IsNotSerialized || f.IsInitOnly) return false;
 			return f.IsPublic || f.GetCustomAttribute<SerializeField>() != null;
 		}
@@ -199,6 +201,12 @@ namespace UnityEngine
 				return na;
 			}
 			Type t = v.GetType();
+			if (v is IDictionary)
+			{
+				IDictionary nd = (IDictionary)Activator.CreateInstance(t);
+				foreach (DictionaryEntry e in (IDictionary)v) nd[e.Key] = CopyValue(e.Value, map);
+				return nd;
+			}
 			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
 			{
 				IList nl = (IList)Activator.CreateInstance(t);
