@@ -26,6 +26,9 @@ public abstract class GameTest : IDisposable
 			else if (f.FieldType.IsValueType) f.SetValue(null, Activator.CreateInstance(f.FieldType));
 		}
 		for (int i = 0; i < ApplicationController.itemTBL.Length; i++) ApplicationController.itemTBL[i] = 99;
+		// The ad service's one rewarded video, fresh as at launch: no handlers of an earlier test's objects.
+		foreach (FieldInfo f in typeof(GoogleMobileAds.Api.RewardBasedVideoAd).GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+			f.SetValue(GoogleMobileAds.Api.RewardBasedVideoAd.Instance, null);
 	}
 
 	/// <summary>A script's exception fails the test: Unity would only log it.</summary>
