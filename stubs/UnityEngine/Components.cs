@@ -147,10 +147,10 @@ namespace UnityEngine
 		bool m_Stopped;
 
 		/// <summary>How long one cycle lasts, and the particles' lifetime after it, in seconds.</summary>
-		public float duration { get; set; } = 1f;
-		public float startLifetime { get; set; } = 1f;
-		public bool loop { get; set; }
-		public bool playOnAwake { get; set; } = true;
+		[field: SerializeField] public float duration { get; set; } = 1f;
+		[field: SerializeField] public float startLifetime { get; set; } = 1f;
+		[field: SerializeField] public bool loop { get; set; }
+		[field: SerializeField] public bool playOnAwake { get; set; } = true;
 		public bool isPlaying { get { return IsAlive(false) && !m_Stopped; } }
 
 		internal override void EngineActivated() { if (playOnAwake) Play(); }
