@@ -399,6 +399,33 @@ public class ItemController : MonoBehaviour
     }
 
 
+    // -----------------
+    // アイテムを別のアイテムに変える処理
+    // -----------------
+    private void ChangeItem(ChangeItemInfo _info)
+    {
+        // 変更前は削除した状態に、変更後は取得した状態に変える
+        ApplicationController.itemInfo[_info.beforeItemNo] = Const.ItemInfo.DELETE_ITEM;
+        ApplicationController.itemInfo[_info.afterItemNo] = Const.ItemInfo.GET_ITEM;
+        ApplicationController.SaveItemInfoProc();
+
+        // アイテムTBLの変更前のところを変更後に差し替えて保持
+        for (int i = 0; i < ApplicationController.itemTBL.Length; i++) {
+            if (ApplicationController.itemTBL[i] == _info.beforeItemNo) {
+                ApplicationController.itemTBL[i] = _info.afterItemNo;
+                SaveItemField(i);
+                break;
+            }
+        }
+
+        // ファインドしてすべてのItemCellに画像の差し替えを送る
+        GameObject[] GObj = GameObject.FindGameObjectsWithTag("ItemCell");
+        for (int i = 0; i < GObj.Length; i++) {
+            GObj[i].SendMessage("ChangeItemImage", _info);
+        }
+    }
+
+
     // ---------------------
     // アイテムフィールド削除
     // ---------------------
