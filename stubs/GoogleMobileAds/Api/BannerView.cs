@@ -26,21 +26,7 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request)
         {
-            if (string.IsNullOrEmpty(this.adUnitId))
-            {
-                string message = "Invalid request: the ad unit id is empty";
-                Log("LoadAd failed: " + message);
-                if (this.OnAdFailedToLoad != null)
-                {
-                    this.OnAdFailedToLoad(this, new AdFailedToLoadEventArgs() { Message = message });
-                }
-                return;
-            }
-            Log("LoadAd, loaded");
-            if (this.OnAdLoaded != null)
-            {
-                this.OnAdLoaded(this, EventArgs.Empty);
-            }
+            AdService.Load(this, "BannerView", this.adUnitId, this.OnAdLoaded, this.OnAdFailedToLoad);
         }
 
         public void Destroy()
@@ -50,7 +36,7 @@ namespace GoogleMobileAds.Api
 
         private void Log(string text)
         {
-            UnityEngine.Debug.Log("[GoogleMobileAds stand-in] BannerView " + this.adUnitId + " " + text);
+            AdService.Log("BannerView", this.adUnitId, text);
         }
     }
 }

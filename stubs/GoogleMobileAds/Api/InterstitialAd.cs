@@ -27,23 +27,8 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request)
         {
-            if (string.IsNullOrEmpty(this.adUnitId))
-            {
-                string message = "Invalid request: the ad unit id is empty";
-                this.loaded = false;
-                Log("LoadAd failed: " + message);
-                if (this.OnAdFailedToLoad != null)
-                {
-                    this.OnAdFailedToLoad(this, new AdFailedToLoadEventArgs() { Message = message });
-                }
-                return;
-            }
-            this.loaded = true;
-            Log("LoadAd, loaded");
-            if (this.OnAdLoaded != null)
-            {
-                this.OnAdLoaded(this, EventArgs.Empty);
-            }
+            this.loaded = !string.IsNullOrEmpty(this.adUnitId);
+            AdService.Load(this, "InterstitialAd", this.adUnitId, this.OnAdLoaded, this.OnAdFailedToLoad);
         }
 
         public bool IsLoaded()
@@ -78,7 +63,7 @@ namespace GoogleMobileAds.Api
 
         private void Log(string text)
         {
-            UnityEngine.Debug.Log("[GoogleMobileAds stand-in] InterstitialAd " + this.adUnitId + " " + text);
+            AdService.Log("InterstitialAd", this.adUnitId, text);
         }
     }
 }

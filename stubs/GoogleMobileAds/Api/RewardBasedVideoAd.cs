@@ -37,23 +37,8 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request, string adUnitId)
         {
             this.adUnitId = adUnitId;
-            if (string.IsNullOrEmpty(adUnitId))
-            {
-                string message = "Invalid request: the ad unit id is empty";
-                this.loaded = false;
-                Log("LoadAd failed: " + message);
-                if (this.OnAdFailedToLoad != null)
-                {
-                    this.OnAdFailedToLoad(this, new AdFailedToLoadEventArgs() { Message = message });
-                }
-                return;
-            }
-            this.loaded = true;
-            Log("LoadAd, loaded");
-            if (this.OnAdLoaded != null)
-            {
-                this.OnAdLoaded(this, EventArgs.Empty);
-            }
+            this.loaded = !string.IsNullOrEmpty(adUnitId);
+            AdService.Load(this, "RewardBasedVideoAd", this.adUnitId, this.OnAdLoaded, this.OnAdFailedToLoad);
         }
 
         public bool IsLoaded()
@@ -86,7 +71,7 @@ namespace GoogleMobileAds.Api
 
         private void Log(string text)
         {
-            UnityEngine.Debug.Log("[GoogleMobileAds stand-in] RewardBasedVideoAd " + this.adUnitId + " " + text);
+            AdService.Log("RewardBasedVideoAd", this.adUnitId, text);
         }
     }
 }
