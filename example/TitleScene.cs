@@ -125,7 +125,7 @@ public class TitleScene
 		adObj.AddComponent<AdgeneBanner>();
 
 		// The startup controller with its fade and flash overlays and the debug overlay.
-		GameObject appObj = new GameObject("ApplicationController");
+		GameObject appObj = Tagged("ApplicationController", "ApplicationController");
 		GameObject fadeObj = Child(canvas, "FadeObj");
 		GameObject debugObj = Child(canvas, "DebugObj");
 		s.app = appObj.AddComponent<ApplicationController>();

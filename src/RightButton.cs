@@ -1,5 +1,5 @@
 /*
- * Forwards taps to the GameController-tagged object as RightButtonProc. It hides or shows its
+ * Forwards taps to the PanelWall-tagged object as OnRightButton. It hides or shows its
  * child image when sent HideButton or UnHideButton messages.
  */
 using UnityEngine;
@@ -15,8 +15,8 @@ public class RightButton : MonoBehaviour
 
     public void OnRightButton()
     {
-        GameObject gameController = GameObject.FindWithTag("GameController");
-        gameController.SendMessage("RightButtonProc");
+        GameObject panelWall = GameObject.FindWithTag("PanelWall");
+        panelWall.SendMessage("OnRightButton");
     }
 
     //ボタン非表示

@@ -802,25 +802,25 @@ public class RoomController : MonoBehaviour
         GameObject[] hikidashiObj1 = GameObject.FindGameObjectsWithTag("Hikidashi1");
         for (int fol = 0; fol < hikidashiObj1.Length; fol++)
         {
-            hikidashiObj1[0].SendMessage("SetInitProc");
+            hikidashiObj1[fol].SendMessage("SetInitProc");
         }
 
         GameObject[] hikidashiObj2 = GameObject.FindGameObjectsWithTag("Hikidashi2");
         for (int fol = 0; fol < hikidashiObj2.Length; fol++)
         {
-            hikidashiObj2[0].SendMessage("SetInitProc");
+            hikidashiObj2[fol].SendMessage("SetInitProc");
         }
 
         GameObject[] hikidashiObj3 = GameObject.FindGameObjectsWithTag("Hikidashi3");
         for (int fol = 0; fol < hikidashiObj3.Length; fol++)
         {
-            hikidashiObj3[0].SendMessage("SetInitProc");
+            hikidashiObj3[fol].SendMessage("SetInitProc");
         }
 
         GameObject[] hikidashiObj4 = GameObject.FindGameObjectsWithTag("Hikidashi4");
         for (int fol = 0; fol < hikidashiObj4.Length; fol++)
         {
-            hikidashiObj4[0].SendMessage("SetInitProc");
+            hikidashiObj4[fol].SendMessage("SetInitProc");
         }
     }
 
@@ -830,31 +830,31 @@ public class RoomController : MonoBehaviour
         GameObject[] pinHiraki1 = GameObject.FindGameObjectsWithTag("Hiraki1");
         for (int pol = 0; pol < pinHiraki1.Length; pol++)
         {
-            pinHiraki1[0].SendMessage("SetInitProc");
+            pinHiraki1[pol].SendMessage("SetInitProc");
         }
 
         GameObject[] pinHiraki2 = GameObject.FindGameObjectsWithTag("Hiraki2");
         for (int pol = 0; pol < pinHiraki2.Length; pol++)
         {
-            pinHiraki2[0].SendMessage("SetInitProc");
+            pinHiraki2[pol].SendMessage("SetInitProc");
         }
 
         GameObject[] pinHiraki3 = GameObject.FindGameObjectsWithTag("Hiraki3");
         for (int pol = 0; pol < pinHiraki3.Length; pol++)
         {
-            pinHiraki3[0].SendMessage("SetInitProc");
+            pinHiraki3[pol].SendMessage("SetInitProc");
         }
 
         GameObject[] pinHiraki4 = GameObject.FindGameObjectsWithTag("Hiraki4");
         for (int pol = 0; pol < pinHiraki4.Length; pol++)
         {
-            pinHiraki4[0].SendMessage("SetInitProc");
+            pinHiraki4[pol].SendMessage("SetInitProc");
         }
 
         GameObject[] pinHiraki5 = GameObject.FindGameObjectsWithTag("Hiraki5");
         for (int pol = 0; pol < pinHiraki5.Length; pol++)
         {
-            pinHiraki5[0].SendMessage("SetInitProc");
+            pinHiraki5[pol].SendMessage("SetInitProc");
         }
     }
 
