@@ -1,8 +1,7 @@
 /*
- * The inventory (J19-J23) as the game scene joins it: the title scene's UIController, PanelWall and
- * AudioMixerController, an ItemController with its slot, arrows, ItemCell prefab and one sprite per
- * item ("itemN"), the zoom item and memo board prefabs, and a RoomController holding one pick-up
- * object (KEY1) and one placed object (event 40).
+ * The inventory (J19-J23) as the game scene joins it: the shared room (tests/RoomFixture.cs) with
+ * an ItemCell prefab and one sprite per item ("itemN") on its ItemController, the zoom item and memo
+ * board prefabs, and one pick-up object (KEY1) and one placed object (event 40) in the room.
  */
 using System;
 using System.Linq;
@@ -23,20 +22,16 @@ public class InventoryTests : GameTest
 
 	public InventoryTests()
 	{
-		scene = TitleScene.Build();
-		HostLoop.Step();
-		content = Build.Obj("ItemCellContentObj");
+		Room room = Room.Load();
+		scene = room.Scene;
+		scene.gameUI.SetActive(true);	// in play, where the item slot shows
+		content = room.ItemCells;
 		Sprite[] sprites = Enumerable.Range(0, 40).Select(i => new Sprite { name = "item" + i }).ToArray();
 		GameObject cell = HostLoop.NewPrefab("ItemCell");
 		cell.tag = "ItemCell";
 		Build.Add<ItemCell>(cell, "m_ItemImage", Build.Obj("ItemImage", cell).AddComponent<Image>(), "m_FrameImageObj", Build.Obj("FrameImage", cell));
-		GameObject arrow = Build.Obj("ArrowObj");
-		Build.Obj("Robj", arrow);
-		Build.Obj("Lobj", arrow);
-		GameObject itemObj = Build.Obj("ItemController", null, "ItemController");
-		itemObj.AddComponent<AudioSource>();
-		Build.Add<ItemController>(itemObj, "m_GrpItemSlotObj", Build.Obj("GrpItemSlotObj"), "m_ArrowObj", arrow, "m_ItemCellPrefab", cell,
-			"m_ItemCellContentObj", content, "m_ItemScrollViewRT", Build.Obj("ItemScrollView").transform, "m_ItemSprite", sprites);
+		HostLoop.SetField(room.Items, "m_ItemCellPrefab", cell);
+		HostLoop.SetField(room.Items, "m_ItemSprite", sprites);
 
 		GameObject board = HostLoop.NewPrefab("ZoomItemBoard");
 		board.tag = "ZoomItemBoard";
@@ -51,18 +46,14 @@ public class InventoryTests : GameTest
 			HostLoop.SetField(scene.audioMixerController, "m_" + clip + "Sound", new AudioClip { name = clip });
 		effects = HostLoop.GetField<AudioSource>(scene.audioMixerController, "m_AudioSource");
 
-		// RoomController's Awake looks up the whole room, which is not built here: it stops at the
-		// first absent object, as in Unity, and the two handlers used here need none of it.
-		GameObject room = Build.Obj("RoomController", null, "RoomController");
-		pickUp = Build.Obj("get_item_key1", room);
-		placed = Build.Obj("set_item", room);
+		// One pick-up object (KEY1) and one placed object (event 40) in the room.
+		pickUp = Build.Obj("get_item_key1", room.Rc.gameObject);
+		placed = Build.Obj("set_item", room.Rc.gameObject);
 		placed.SetActive(false);
 		GameObject[] getItems = new GameObject[40];	// one per item number, as the scene sizes it
 		getItems[KEY1] = pickUp;
-		Build.Add<RoomController>(room, "m_GetItemObj", getItems,
-			"setItemInfo", new[] { new RoomController.SetItemInfo { eventNo = 40, setItemObj = placed } });
-		Assert.IsType<NullReferenceException>(HostLoop.ScriptExceptions.Single());
-		HostLoop.ScriptExceptions.Clear();
+		HostLoop.SetField(room.Rc, "m_GetItemObj", getItems);
+		HostLoop.SetField(room.Rc, "setItemInfo", new[] { new RoomController.SetItemInfo { eventNo = 40, setItemObj = placed } });
 	}
 
 	/// <summary>The items held, one slot each as a saved game restores them (UIController.DispGamePlay).</summary>
