@@ -28,6 +28,15 @@ public class HintBoard : MonoBehaviour {
 		m_CameraRotate = Camera.main.transform.localRotation.eulerAngles;
 		m_CameraFOV = Camera.main.fieldOfView;
 
+		m_HintObj = Instantiate(Resources.Load(GetHintName())) as GameObject;
+		m_HintObj.transform.SetParent(this.gameObject.transform, false);
+		m_HintObj.transform.localPosition = new Vector3 ( 0.0f, 0.0f, 0.0f);
+
+	}
+
+	//出すヒントNoを決めてヒントのプレハブ名を返す
+	protected virtual string GetHintName () {
+
 		m_HintNo = 0;
 
 		//ヒント他にゲット達成しているところからヒントを出す
@@ -49,11 +58,7 @@ public class HintBoard : MonoBehaviour {
 		//ヒント再表示の為保存しておく
 		ApplicationController.hintNo = m_HintNo;
 
-		string strHintName = "Hint/Hint" + m_HintNo;
-		m_HintObj = Instantiate(Resources.Load(strHintName)) as GameObject;
-		m_HintObj.transform.SetParent(this.gameObject.transform, false);
-		m_HintObj.transform.localPosition = new Vector3 ( 0.0f, 0.0f, 0.0f);
-
+		return "Hint/Hint" + m_HintNo;
 	}
 
 	void CloseProc () {
