@@ -3,6 +3,8 @@
  * them: a named (and tagged) GameObject under a parent, and a component whose serialized fields
  * are set before its Awake runs.
  */
+using System;
+using System.Reflection;
 using EngineHost;
 using UnityEngine;
 
@@ -27,5 +29,34 @@ public static class Build
 				HostLoop.SetField(c, (string)fieldsAndValues[i], fieldsAndValues[i + 1]);
 		});
 		return c;
+	}
+
+	/// <summary>Adds a component as its prefab or scene holds it: each GameObject, component or sprite field gets a child (or sprite) named after it.</summary>
+	public static Component Fill(GameObject go, Type type)
+	{
+		Component c = null;
+		HostLoop.LoadScene(() =>
+		{
+			c = go.AddComponent(type);
+			for (Type t = type; t != typeof(MonoBehaviour); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					string name = f.Name.Replace("m_", "");
+					if (f.FieldType == typeof(GameObject)) f.SetValue(c, Build.Obj(name, go));
+					else if (f.FieldType == typeof(Sprite)) f.SetValue(c, new Sprite { name = name });
+					else if (typeof(Component).IsAssignableFrom(f.FieldType)) f.SetValue(c, Build.Obj(name, go).AddComponent(f.FieldType));
+				}
+		});
+		return c;
+	}
+
+	public static T Fill<T>(GameObject go) where T : Component { return (T)Fill(go, typeof(T)); }
+
+	/// <summary>A board prefab handed to UIController's Inspector field.</summary>
+	public static T Board<T>(TitleScene s, string uiField) where T : Component
+	{
+		GameObject prefab = HostLoop.NewPrefab("Board/" + typeof(T).Name);
+		HostLoop.SetField(s.ui, uiField, prefab);
+		return Fill<T>(prefab);
 	}
 }

@@ -7,6 +7,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
+using static Build;
 
 public class TitleMenuTests : GameTest
 {
@@ -15,35 +16,6 @@ public class TitleMenuTests : GameTest
 	{
 		public AvailableLanguage shown;
 		public void UpdateUI() { shown = LocalizationData.Entity.CurrentLanguage; }
-	}
-
-	/// <summary>Adds a component as its prefab or scene holds it: each GameObject, component or sprite field gets a child (or sprite) named after it.</summary>
-	static Component Fill(GameObject go, Type type)
-	{
-		Component c = null;
-		HostLoop.LoadScene(() =>
-		{
-			c = go.AddComponent(type);
-			for (Type t = type; t != typeof(MonoBehaviour); t = t.BaseType)
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				{
-					string name = f.Name.Replace("m_", "");
-					if (f.FieldType == typeof(GameObject)) f.SetValue(c, Build.Obj(name, go));
-					else if (f.FieldType == typeof(Sprite)) f.SetValue(c, new Sprite { name = name });
-					else if (typeof(Component).IsAssignableFrom(f.FieldType)) f.SetValue(c, Build.Obj(name, go).AddComponent(f.FieldType));
-				}
-		});
-		return c;
-	}
-
-	static T Fill<T>(GameObject go) where T : Component { return (T)Fill(go, typeof(T)); }
-
-	/// <summary>A board prefab handed to UIController's Inspector field.</summary>
-	static T Board<T>(TitleScene s, string uiField) where T : Component
-	{
-		GameObject prefab = HostLoop.NewPrefab("Board/" + typeof(T).Name);
-		HostLoop.SetField(s.ui, uiField, prefab);
-		return Fill<T>(prefab);
 	}
 
 	/// <summary>A title-menu button with the child "Image" it punches.</summary>
