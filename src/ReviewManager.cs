@@ -22,6 +22,8 @@ public class ReviewManager : SingletonMonoBehaviour<ReviewManager>
     protected override void Init()
     {
         base.Init();
+        //アプリ内レビューはiOSのみ
+        _canReviewInApp = Application.platform == RuntimePlatform.IPhonePlayer;
     }
 
     /// <summary>
@@ -29,5 +31,19 @@ public class ReviewManager : SingletonMonoBehaviour<ReviewManager>
     /// </summary>
     public void RequestReview()
     {
+        //アプリ内レビューが出せたとき
+        if (_canReviewInApp && UnityEngine.iOS.Device.RequestStoreReview())
+        {
+            return;
+        }
+        //出せないときはストアのページを開く
+        if (Application.platform == RuntimePlatform.IPhonePlayer)
+        {
+            Application.OpenURL("https://apps.apple.com/app/id" + _iosID + "?action=write-review");
+        }
+        else
+        {
+            Application.OpenURL("https://play.google.com/store/apps/details?id=" + _androidID);
+        }
     }
 }

@@ -2,7 +2,8 @@
  * Sets the share button sprite and loads the share image from Resources each time it is enabled. A
  * tap plays the system tap sound and punches the share image. After the punch it builds a share
  * message for the current language: the localized game title, then the store link text, then a
- * hashtag. Japanese gets one extra hashtag.
+ * hashtag. Japanese gets one extra hashtag. The message, with the share image when one loaded, goes
+ * to the device's share sheet (NativeShare).
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -50,6 +51,12 @@ public class ShareButton : MonoBehaviour
     private void PostNativeShare()
     {
         var title = GetShareMessage();
+        NativeShare share = new NativeShare().SetText(title);
+        if (m_ShareImage != null)
+        {
+            share.AddFile(m_ShareImage);
+        }
+        share.Share();
     }
 
     private string GetShareMessage()
