@@ -13,17 +13,6 @@ public class AdsTests : GameTest
 	const string DevPage = "OpenURL: https://play.google.com/store/apps/dev?id=DEVELOPER_ID";
 	TitleScene scene;
 
-	/// <summary>What the action prints.</summary>
-	static string Out(Action action)
-	{
-		TextWriter console = Console.Out;
-		StringWriter w = new StringWriter();
-		Console.SetOut(w);
-		try { action(); }
-		finally { Console.SetOut(console); }
-		return w.ToString();
-	}
-
 	static void InOrder(string text, params string[] parts)
 	{
 		int at = 0;
@@ -49,16 +38,6 @@ public class AdsTests : GameTest
 			foreach (Type t in failing) HostLoop.SetField(scene.ad.GetComponent(t), "m_OnTest", false);
 			HostLoop.Step();
 		});
-	}
-
-	/// <summary>The menu board as its prefab holds it.</summary>
-	static MenuBoard Menu()
-	{
-		GameObject board = Build.Obj("MenuBoard");
-		object[] fields = new[] { "m_TitleImageObj", "m_CloseImageObj", "m_HowToPlayTextObj", "m_HowToPlayARImageObj",
-			"m_LanguageTextObj", "m_LanguageARImageObj", "m_CreditObj", "m_GrpDebugButtonObj" }
-			.SelectMany(f => new object[] { f, Build.Obj(f.Substring(2), board) }).ToArray();
-		return Build.Add<MenuBoard>(board, fields);
 	}
 
 	[Theory]

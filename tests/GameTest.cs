@@ -8,6 +8,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using EngineHost;
+using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -29,6 +30,27 @@ public abstract class GameTest : IDisposable
 		// The ad service's one rewarded video, fresh as at launch: no handlers of an earlier test's objects.
 		foreach (FieldInfo f in typeof(GoogleMobileAds.Api.RewardBasedVideoAd).GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
 			f.SetValue(GoogleMobileAds.Api.RewardBasedVideoAd.Instance, null);
+	}
+
+	/// <summary>What the action prints.</summary>
+	protected static string Out(Action action)
+	{
+		TextWriter console = Console.Out;
+		StringWriter w = new StringWriter();
+		Console.SetOut(w);
+		try { action(); }
+		finally { Console.SetOut(console); }
+		return w.ToString();
+	}
+
+	/// <summary>The menu board as its prefab holds it.</summary>
+	protected static MenuBoard Menu()
+	{
+		GameObject board = Build.Obj("MenuBoard");
+		object[] fields = new[] { "m_TitleImageObj", "m_CloseImageObj", "m_HowToPlayTextObj", "m_HowToPlayARImageObj",
+			"m_LanguageTextObj", "m_LanguageARImageObj", "m_CreditObj", "m_GrpDebugButtonObj" }
+			.SelectMany(f => new object[] { f, Build.Obj(f.Substring(2), board) }).ToArray();
+		return Build.Add<MenuBoard>(board, fields);
 	}
 
 	/// <summary>A script's exception fails the test: Unity would only log it.</summary>
