@@ -1,9 +1,8 @@
 /*
- * Hints and answers (J24-J27) as the game scene joins them: the title scene's UIController (its
- * watch-ads, error, hint and answer board prefabs), PanelWall with one screen, GameplayController
- * and AdController, an ItemController with its slot, and hint/answer page prefabs registered at
- * Hint/HintN and Answer/AnswerN with the buttons, item background and pages HintBase looks up.
- * The staging pages get a room of the objects they name.
+ * Hints and answers (J24-J27) in the shared room (tests/RoomFixture.cs): UIController's watch-ads,
+ * error, hint and answer board prefabs, one screen on the PanelWall, and hint/answer page prefabs
+ * registered at Hint/HintN and Answer/AnswerN with the buttons, item background and pages HintBase
+ * looks up. The staging pages act on the room objects at their paths.
  */
 using System;
 using System.Linq;
@@ -20,11 +19,11 @@ public class HintAnswerTests : GameTest
 	static readonly string[] Pots = { "shiro", "cha", "kiro", "ao", "aka" };
 	static readonly float[] PotZ = { -0.61571f, -0.31203f, -0.00836f, 0.29531f, 0.59899f };
 
+	readonly Room r;
 	readonly TitleScene scene;
-	readonly GameObject slot, screen;
+	readonly GameObject screen;
 	readonly int[] junban = { 10, 12, 31 };
 	readonly HintBoard hintBoard;
-	GameObject room;
 
 	/// <summary>On the hint board prefab: whether the music played when the board was made.</summary>
 	class MusicProbe : MonoBehaviour
@@ -35,12 +34,9 @@ public class HintAnswerTests : GameTest
 
 	public HintAnswerTests()
 	{
-		scene = TitleScene.Build();
-		HostLoop.Step();
+		scene = (r = Room.Load()).Scene;
 		scene.gameUI.SetActive(true);	// in the room
 		screen = Build.Obj("Screen100", scene.panelWallCanvasParent.gameObject);
-		slot = Build.Obj("GrpItemSlotObj");
-		Build.Add<ItemController>(Build.Obj("ItemController", null, "ItemController"), "m_GrpItemSlotObj", slot);
 		Build.Board<WatchAdsBoard>(scene, "m_WatchAdsBoardPrefab");
 		Build.Board<WatchAdsAnswerBoard>(scene, "m_WatchAdsAnswerBoardPrefab");
 		Build.Board<ErrorMovieAdBoard>(scene, "m_ErrorAdsBoardPrefab");
@@ -100,54 +96,42 @@ public class HintAnswerTests : GameTest
 	}
 
 	/// <summary>The game UI, the screens and the item slot, which a hint or answer hides.</summary>
-	string GameUI() { return "" + scene.gameUI.activeSelf + screen.activeSelf + slot.activeSelf; }
+	string GameUI() { return "" + scene.gameUI.activeSelf + screen.activeSelf + r.ItemSlot.activeSelf; }
 
 	string CameraState() { return scene.camera.transform.localPosition + " " + scene.camera.fieldOfView; }
 
-	/// <summary>Finds or builds the room object at path.</summary>
-	GameObject At(string path)
-	{
-		Transform t = room.transform;
-		foreach (string n in path.Split('/')) t = t.Find(n) ?? Build.Obj(n, t.gameObject).transform;
-		return t.gameObject;
-	}
-
 	/// <summary>
 	/// The room as SetObject left it: the gear turning, shoji open, main and red lights on (as
-	/// saved), the slide pictures on the ship, chairs at 90 and pots in the player's order. The
-	/// RoomController's handlers act on objects of their own (Fill); its Awake stops at the first
-	/// path not built.
+	/// saved), the slide pictures on the ship, chairs at 90 and pots in the player's order; plus
+	/// the lid and stand only hints move, and the scripts of the gear and the pictures.
 	/// </summary>
 	void BuildRoom()
 	{
-		room = Build.Obj("Room", null, "RoomController");
-		for (int i = 0; i < 5; i++) At("Yoshitsu/yo_pot_" + Pots[i]).transform.localPosition = new Vector3(0f, 0f, PotZ[i]);
-		for (int i = 1; i <= 4; i++) At("Yoshitsu/yo_counter_isu/yo_counter_isu" + i).transform.localRotation = Quaternion.Euler(0f, 90f, 0f);
-		At("Yoshitsu/yo_hintDenkiStand").transform.localRotation = Quaternion.Euler(0f, 30f, 0f);
-		Build.Add<Haguruma>(At("KarakuriBeya/ka_haguruma_dai1"));
-		RoomController rc = Build.Fill<RoomController>(room);
-		Assert.IsType<NullReferenceException>(HostLoop.ScriptExceptions.Single());
-		HostLoop.ScriptExceptions.Clear();
-		HostLoop.SetField(rc, "m_SlidePicObj", new[] { Build.Add<SlidePic>(At("Washitsu/wa_slide_pic/wa_slide_pic1")).gameObject });
+		for (int i = 0; i < 5; i++) r["Yoshitsu/yo_pot_" + Pots[i]].transform.localPosition = new Vector3(0f, 0f, PotZ[i]);
+		for (int i = 1; i <= 4; i++) r["Yoshitsu/yo_counter_isu/yo_counter_isu" + i].transform.localRotation = Quaternion.Euler(0f, 90f, 0f);
+		Build.Obj("yo_hako_sokoFuta", r["Yoshitsu"]);
+		Build.Obj("yo_hintDenkiStand", r["Yoshitsu"]).transform.localRotation = Quaternion.Euler(0f, 30f, 0f);
+		for (int i = 1; i <= 20; i++) r["Washitsu/wa_slide_pic/wa_slide_pic" + i].AddComponent<SlidePic>();
+		r["KarakuriBeya/ka_haguruma_dai1"].AddComponent<Haguruma>();
 		HostLoop.Step();
-		At("KarakuriBeya/ka_haguruma_dai1").SendMessage("StartKaiten");
+		r["KarakuriBeya/ka_haguruma_dai1"].SendMessage("StartKaiten");
 		AC.m_OnOpenShoji = AC.m_OnRedSwitch = true;
-		room.SendMessage("SetShoji", true);
-		room.SendMessage("SetShomeiLightByHelp", new SetShomeiLight(true, false, false, true));
-		room.SendMessage("SetSlidePic", Const.Lever.HINT_FUNE);
+		r.Rc.SendMessage("SetShoji", true);
+		r.Rc.SendMessage("SetShomeiLightByHelp", new SetShomeiLight(true, false, false, true));
+		r.Rc.SendMessage("SetSlidePic", Const.Lever.HINT_FUNE);
 	}
 
 	/// <summary>What the staging pages change.</summary>
-	string Room()
+	string Staged()
 	{
-		Func<string, Transform> t = p => At(p).transform;
+		Func<string, Transform> t = p => r[p].transform;
 		Func<Vector3, string> v = p => p.x.ToString("F2") + "," + p.y.ToString("F2") + "," + p.z.ToString("F2");
 		Transform gear = t("KarakuriBeya/ka_haguruma_dai1");
 		return string.Join(" ", "gear", HostLoop.GetField<bool>(gear.GetComponent<Haguruma>(), "m_OnKaiten") ? "turning" : Quaternion.Angle(Quaternion.identity, gear.localRotation).ToString("F0"),
 			"lid", v(t("Yoshitsu/yo_hako_sokoFuta").localPosition), "cushion", v(t("Yoshitsu/yo_sofa_cusion_one").localPosition),
 			"stand", t("Yoshitsu/yo_hintDenkiStand").localEulerAngles.y.ToString("F0"), "switch", t("darkLight_shomeiSwitch").gameObject.activeSelf,
-			"lights", string.Concat(new[] { "", "Blue", "Yellow", "Red" }.Select(c => t("ShomeiSwitch" + c + "Renderer").GetComponent<Renderer>().material.GetColor("_EmissionColor").g == 1 ? 1 : 0)),
-			"shoji", t("ShojiTobiraRObj").localPosition.z.ToString("F2"), "lever", t("SlidePicLeverObj").localPosition.z.ToString("F2"),
+			"lights", string.Concat(new[] { "", "_blue", "_yellow", "_red" }.Select(c => t("Yoshitsu/shomei_switch/shomei_switch" + c + "/shomei_switch" + c + "_light").GetComponent<Renderer>().material.GetColor("_EmissionColor").g == 1 ? 1 : 0)),
+			"shoji", t("Washitsu/wa_shoji_tobiraR").localPosition.z.ToString("F2"), "lever", t("Washitsu/wa_slide_pic_lever").localPosition.z.ToString("F2"),
 			"pic", t("Washitsu/wa_slide_pic/wa_slide_pic1").localEulerAngles.y.ToString("F0"),
 			"chairs", string.Join(",", Enumerable.Range(1, 4).Select(i => t("Yoshitsu/yo_counter_isu/yo_counter_isu" + i).localEulerAngles.y.ToString("F0"))),
 			"pots", string.Join(",", Pots.Select(p => t("Yoshitsu/yo_pot_" + p).localPosition.z.ToString("F2"))));
@@ -264,13 +248,13 @@ public class HintAnswerTests : GameTest
 		bool answer = type.BaseType == typeof(AnswerBase);
 		AC.hintNo = junban[0] = int.Parse(type.Name.Substring(type.Name.Length - 2));
 		Page((answer ? "Answer/Answer" : "Hint/Hint") + junban[0], type, page);
-		string before = Room();
+		string before = Staged();
 
 		Open(answer ? "DispAnswerBoard" : "DispHintBoard");
 		for (int i = 1; i < page; i++) Tap("Right");
-		Assert.Contains(staged, Room());
+		Assert.Contains(staged, Staged());
 		Tap("Close");
-		Assert.Equal(before, Room());
+		Assert.Equal(before, Staged());
 	}
 
 	[Fact]
@@ -280,7 +264,7 @@ public class HintAnswerTests : GameTest
 		// The hint saves its own flag on its page: the answer still follows the hint shown (10).
 		Page("Hint/Hint10", typeof(HintBase), 1, "m_OnAnswer", true, "m_OnEvent", true, "m_EventNo", 10, "m_SaveEventPageNo", 1);
 		Page("Answer/Answer10", typeof(Answer10), 2);
-		string before = Room();
+		string before = Staged();
 		Open("DispHintBoard");
 
 		Tap("Answer");
@@ -292,9 +276,9 @@ public class HintAnswerTests : GameTest
 		Assert.Equal("FalseFalseFalse", GameUI());
 
 		Tap("Right");
-		Assert.Contains("chairs 270,0,180,270", Room());
+		Assert.Contains("chairs 270,0,180,270", Staged());
 		Tap("Close");
-		Assert.Equal(before, Room());
+		Assert.Equal(before, Staged());
 		Assert.Equal("", Shown());
 		Assert.Equal(CameraPos + " 60", CameraState());
 		Assert.Equal("TrueTrueTrue", GameUI());
