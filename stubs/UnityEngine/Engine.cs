@@ -1,7 +1,7 @@
 /*
  * Stand-in for the Unity engine (UnityEngine): the scene and the player loop behind the public
  * types, in Unity's order. A frame: Start for scripts not yet started, Update, coroutines waiting
- * on null, seconds or an operation, Invoke calls, LateUpdate, coroutines waiting for the end of
+ * on null, seconds or an operation, LateUpdate, coroutines waiting for the end of
  * the frame, then the destroys that are due (OnDisable, OnDestroy). Awake and OnEnable run when a
  * component is added to an active object or its object becomes active. Not public: the host
  * drives it through EngineHost.HostLoop.
@@ -18,20 +18,11 @@ namespace UnityEngine
 	{
 		static readonly List<GameObject> s_Roots = new List<GameObject>();
 		static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
-		static readonly List<Invocation> s_Invokes = new List<Invocation>();
 		static readonly List<KeyValuePair<Object, float>> s_Destroys = new List<KeyValuePair<Object, float>>();
 		static readonly Dictionary<string, MethodInfo> s_Lifecycle = new Dictionary<string, MethodInfo>();
 		internal static readonly List<AsyncOperation> s_Operations = new List<AsyncOperation>();
 		internal static readonly List<Exception> s_Exceptions = new List<Exception>();
 		internal static int s_FrameCount;
-
-		class Invocation
-		{
-			public MonoBehaviour owner;
-			public string method;
-			public float time;
-			public float repeat;
-		}
 
 		// ---- scene ----
 
@@ -41,7 +32,6 @@ namespace UnityEngine
 			s_Roots.Add(go);
 		}
 		internal static void RemoveRoot(GameObject go) { s_Roots.Remove(go); }
-		internal static IEnumerable<GameObject> Roots() { return s_Roots.ToList(); }
 
 		internal static IEnumerable<GameObject> Subtree(GameObject go)
 		{
@@ -79,7 +69,7 @@ namespace UnityEngine
 			MethodInfo m;
 			if (!s_Lifecycle.TryGetValue(key, out m))
 			{
-				m = FindMethod(c.GetType(), method, 0);
+				m = FindMethod(c.GetType(), method);
 				s_Lifecycle[key] = m;
 			}
 			if (m == null) return;
@@ -88,12 +78,12 @@ namespace UnityEngine
 				((MonoBehaviour)c).StartCoroutine((IEnumerator)result);
 		}
 
-		static MethodInfo FindMethod(Type t, string name, int parameters)
+		static MethodInfo FindMethod(Type t, string name)
 		{
 			for (; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 			{
 				MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-					.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == parameters);
+					.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == 0);
 				if (m != null) return m;
 			}
 			return null;
@@ -200,7 +190,6 @@ namespace UnityEngine
 						MonoBehaviour mb = c as MonoBehaviour;
 						if (mb != null && mb.m_Awoken) Call(mb, "OnDestroy");
 						StopCoroutines(x => x.m_Owner == c);
-						s_Invokes.RemoveAll(i => i.owner == c);
 						c.m_Destroyed = true;
 					}
 					g.m_Destroyed = true;
@@ -221,7 +210,6 @@ namespace UnityEngine
 					Call(mb, "OnDestroy");
 				}
 				StopCoroutines(x => x.m_Owner == comp);
-				s_Invokes.RemoveAll(i => i.owner == comp);
 				comp.gameObject.m_Components.Remove(comp);
 			}
 			obj.m_Destroyed = true;
@@ -294,7 +282,7 @@ namespace UnityEngine
 			if (w is WaitForEndOfFrame) return endOfFrame;
 			if (endOfFrame) return false;
 			if (co.m_StartFrame == s_FrameCount) return false;
-			if (w == null || w is WaitForFixedUpdate) return true;
+			if (w == null) return true;
 			if (w is WaitForSeconds) return Time.time >= co.m_ResumeTime - 1e-5f;
 			if (w is AsyncOperation) return ((AsyncOperation)w).isDone;
 			if (w is CustomYieldInstruction) return !((CustomYieldInstruction)w).keepWaiting;
@@ -309,33 +297,6 @@ namespace UnityEngine
 				if (co.m_Done || !Ready(co, endOfFrame)) continue;
 				co.m_Wait = null;
 				Advance(co);
-			}
-		}
-
-		internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat)
-		{
-			s_Invokes.Add(new Invocation { owner = owner, method = method, time = Time.time + time, repeat = repeat });
-		}
-		internal static void CancelInvoke(MonoBehaviour owner, string method)
-		{
-			s_Invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
-		}
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			return s_Invokes.Any(i => i.owner == owner && (method == null || i.method == method));
-		}
-
-		static void RunInvokes()
-		{
-			foreach (Invocation i in s_Invokes.ToList())
-			{
-				if (Time.time < i.time - 1e-5f || !s_Invokes.Contains(i)) continue;
-				if (i.repeat > 0) i.time += i.repeat;
-				else s_Invokes.Remove(i);
-				if (i.owner == null) continue;
-				MethodInfo m = FindMethod(i.owner.GetType(), i.method, 0);
-				if (m != null) Invoke(m, i.owner, null);
-				else Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.method + " couldn't be called.");
 			}
 		}
 
@@ -369,7 +330,6 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in Behaviours())
 				if (b.m_Started && !b.m_Destroyed && b.isActiveAndEnabled) Call(b, "Update");
 			ResumeCoroutines(false);
-			RunInvokes();
 			UpdateOperations();
 			foreach (MonoBehaviour b in Behaviours())
 				if (b.m_Started && !b.m_Destroyed && b.isActiveAndEnabled) Call(b, "LateUpdate");
@@ -412,7 +372,6 @@ namespace UnityEngine
 			foreach (GameObject go in s_Roots.ToList()) DestroyNow(go);
 			s_Roots.Clear();
 			s_Coroutines.Clear();
-			s_Invokes.Clear();
 			s_Destroys.Clear();
 			s_Operations.Clear();
 			s_Exceptions.Clear();

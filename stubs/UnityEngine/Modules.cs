@@ -13,7 +13,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
-	public class WWW : CustomYieldInstruction, IDisposable
+	public class WWW : CustomYieldInstruction
 	{
 		static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		readonly Task<byte[]> m_Task;
@@ -36,12 +36,8 @@ namespace UnityEngine
 				return e != null ? e.Message : "canceled";
 			}
 		}
-		public byte[] bytes { get { return isDone && error == null ? m_Task.Result : new byte[0]; } }
-		public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
 		/// <summary>The downloaded image; its pixels are not decoded by the stand-in.</summary>
 		public Texture2D textureNonReadable { get { return isDone && error == null ? new Texture2D(0, 0) { name = url } : null; } }
-		public Texture2D texture { get { return textureNonReadable; } }
-		public void Dispose() { }
 	}
 }
 
@@ -72,14 +68,11 @@ namespace UnityEngine.SceneManagement
 				}
 			});
 		}
-		public static void LoadScene(string sceneName) { Engine.LoadSingleScene(); s_Active = sceneName; }
 	}
 }
 
 namespace UnityEngine.Audio
 {
-	public class AudioMixerGroup : Object { }
-
 	public class AudioMixer : Object
 	{
 		readonly Dictionary<string, float> m_Values = new Dictionary<string, float>();
@@ -93,16 +86,12 @@ namespace UnityEngine.Playables
 {
 	public enum PlayState { Paused = 0, Playing = 1 }
 
-	public class PlayableAsset : ScriptableObject { }
-
 	/// <summary>A timeline is not played: Play sets Playing for the director's duration, then Paused.</summary>
 	public class PlayableDirector : Behaviour
 	{
 		float m_Start = -1f;
 		bool m_Playing;
 		public double duration { get; set; }
-		public double time { get; set; }
-		public PlayableAsset playableAsset { get; set; }
 		public PlayState state
 		{
 			get
@@ -112,18 +101,13 @@ namespace UnityEngine.Playables
 			}
 		}
 		public void Play() { m_Start = Time.time; m_Playing = true; }
-		public void Stop() { m_Playing = false; }
-		public void Pause() { m_Playing = false; }
 	}
 }
 
 namespace UnityEngine.U2D
 {
-	public class SpriteAtlas : Object
-	{
-		public List<Sprite> sprites = new List<Sprite>();
-		public Sprite GetSprite(string name) { return sprites.FirstOrDefault(s => s.name == name); }
-	}
+	/// <summary>Nothing of it is called; UIController names its namespace.</summary>
+	public class SpriteAtlas : Object { }
 }
 
 namespace UnityEngine.EventSystems
@@ -132,12 +116,7 @@ namespace UnityEngine.EventSystems
 
 	public class UIBehaviour : MonoBehaviour { }
 
-	public class EventSystem : UIBehaviour { }
-
-	public class BaseEventData
-	{
-		public BaseEventData(EventSystem eventSystem) { }
-	}
+	public class BaseEventData { }
 
 	public static class ExecuteEvents
 	{

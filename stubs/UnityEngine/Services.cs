@@ -20,16 +20,10 @@ namespace UnityEngine
 	{
 		public static float deltaTime { get; private set; }
 		public static float time { get; private set; }
-		public static float unscaledDeltaTime { get { return deltaTime; } }
-		public static float unscaledTime { get { return time; } }
 		public static float realtimeSinceStartup { get { return time; } }
-		public static float timeSinceLevelLoad { get { return time; } }
-		public static float timeScale { get; set; } = 1f;
-		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static int frameCount { get { return Engine.s_FrameCount; } }
 
-		internal static void Advance(float dt) { deltaTime = dt * timeScale; time += deltaTime; }
-		internal static void Reset() { deltaTime = 0; time = 0; timeScale = 1; }
+		internal static void Advance(float dt) { deltaTime = dt; time += dt; }
+		internal static void Reset() { deltaTime = 0; time = 0; }
 	}
 
 	public static class Debug
@@ -37,10 +31,7 @@ namespace UnityEngine
 		/// <summary>False (a release build) unless the host sets it.</summary>
 		public static bool isDebugBuild { get; set; }
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
-		public static void LogFormat(string format, params object[] args) { Console.WriteLine(format, args); }
-		public static void LogException(Exception e) { Console.WriteLine("Exception: " + e); }
 	}
 
 	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
@@ -58,13 +49,8 @@ namespace UnityEngine
 	{
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
 		public static SystemLanguage systemLanguage { get; set; } = CultureLanguage();
-		public static bool isPlaying { get { return true; } }
-		public static bool isEditor { get { return false; } }
-		public static int targetFrameRate { get; set; } = -1;
-		public static string persistentDataPath { get { return Path.GetDirectoryName(PlayerPrefs.DefaultPath); } }
 
 		public static void OpenURL(string url) { Console.WriteLine("OpenURL: " + url); }
-		public static void Quit() { Engine.Quit(); }
 
 		/// <summary>The device language, from the process's culture.</summary>
 		internal static SystemLanguage CultureLanguage()
@@ -211,7 +197,6 @@ namespace UnityEngine
 			return asset;
 		}
 
-		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(true); }
 	}
