@@ -229,37 +229,37 @@ public static class Const
     public static class StringLiteral
     {
         //タグ
-        public const string AudioMixerControllerTag = "AudioMixerController";
-        public const string UIControllerTag = "UIController";
-        public const string ItemControllerTag = "ItemController";
-        public const string RoomControllerTag = "RoomController";
+        public static readonly string AudioMixerControllerTag = "AudioMixerController";
+        public static readonly string UIControllerTag = "UIController";
+        public static readonly string ItemControllerTag = "ItemController";
+        public static readonly string RoomControllerTag = "RoomController";
 
         //ヒントボードのオブジェクト名
-        public const string HintRightButton = "HintRightButton";
-        public const string HintLeftButton = "HintLeftButton";
-        public const string HintAnswerButton = "HintAnswerButton";
-        public const string HintCloseButton = "HintCloseButton";
-        public const string CloseImage = "CloseImage";
-        public const string HintItemBG = "HintItemBG";
+        public static readonly string HintRightButton = "HintRightButton";
+        public static readonly string HintLeftButton = "HintLeftButton";
+        public static readonly string HintAnswerButton = "HintAnswerButton";
+        public static readonly string HintCloseButton = "HintCloseButton";
+        public static readonly string CloseImage = "CloseImage";
+        public static readonly string HintItemBG = "HintItemBG";
 
         //ヒントページへのメッセージ
-        public const string SetHintPage = "SetHintPage";
+        public static readonly string SetHintPage = "SetHintPage";
 
         //引き出しのタグ
-        public const string Hikidashi1 = "Hikidashi1";
-        public const string Hikidashi2 = "Hikidashi2";
-        public const string Hikidashi3 = "Hikidashi3";
-        public const string Hikidashi4 = "Hikidashi4";
+        public static readonly string Hikidashi1 = "Hikidashi1";
+        public static readonly string Hikidashi2 = "Hikidashi2";
+        public static readonly string Hikidashi3 = "Hikidashi3";
+        public static readonly string Hikidashi4 = "Hikidashi4";
 
         //開き(扉)のタグ
-        public const string Hiraki1 = "Hiraki1";
-        public const string Hiraki2 = "Hiraki2";
-        public const string Hiraki3 = "Hiraki3";
-        public const string Hiraki4 = "Hiraki4";
-        public const string Hiraki5 = "Hiraki5";
+        public static readonly string Hiraki1 = "Hiraki1";
+        public static readonly string Hiraki2 = "Hiraki2";
+        public static readonly string Hiraki3 = "Hiraki3";
+        public static readonly string Hiraki4 = "Hiraki4";
+        public static readonly string Hiraki5 = "Hiraki5";
 
         //部屋のオブジェクト名
-        public const string darkLight_shomeiSwitch = "darkLight_shomeiSwitch";
-        public const string yo_hintDenkiStand = "yo_hintDenkiStand";
+        public static readonly string darkLight_shomeiSwitch = "darkLight_shomeiSwitch";
+        public static readonly string yo_hintDenkiStand = "yo_hintDenkiStand";
     }
 }

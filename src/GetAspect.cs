@@ -28,14 +28,9 @@ public class GetAspect
 		return GetNearestRatio () == RATIO_12;
 	}
 
-	//画面の比率に一番近い比率を返す(画面サイズが取れない場合は9:16)
+	//画面の比率に一番近い比率を返す
 	private float GetNearestRatio()
 	{
-		if (Screen.width <= 0 || Screen.height <= 0) 
-		{
-			return RATIO_916;
-		}
-
 		float ratio = (float)Screen.height / (float)Screen.width;
 
 		float[] ratioArray = { RATIO_34, RATIO_916, RATIO_12, RATIO_919 };

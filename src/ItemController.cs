@@ -418,10 +418,11 @@ public class ItemController : MonoBehaviour
             }
         }
 
-        // ファインドしてすべてのItemCellに画像の差し替えを送る
+        // ファインドしてすべてのItemCellに画像の差し替えと黄色い枠の消灯を送る
         GameObject[] GObj = GameObject.FindGameObjectsWithTag("ItemCell");
         for (int i = 0; i < GObj.Length; i++) {
             GObj[i].SendMessage("ChangeItemImage", _info);
+            GObj[i].SendMessage("UnDispFrameImage");
         }
     }
 

@@ -50,6 +50,7 @@ public class ScreenCameraInfo
         cameraRotate = Vector3.zero;
         cameraFOV = 90;
         camera919FOV = 99.7f;
+        camera12FOV = 96.5f;
     }
 
 }

@@ -307,6 +307,7 @@ public class InventoryTests : GameTest
 		Assert.Equal('9', Saved("ItemInfo", KEY1));
 		Assert.Equal(change ? KEY2 : 99, PlayerPrefs.GetInt("Item1"));
 		Assert.Equal(change ? '1' : '0', Saved("ItemInfo", KEY2));
+		if (change) Assert.False(Framed(0));
 		Assert.Equal('1', Saved("EventInfo", 40));
 		Assert.True(placed.activeSelf);
 		Assert.True(AC.onMoveLock);

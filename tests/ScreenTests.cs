@@ -65,6 +65,24 @@ public class ScreenTests : GameTest
 		Assert.Equal(100, ApplicationController.nowScreenNo);
 	}
 
+	[Theory]
+	[InlineData(1920, 90f)]
+	[InlineData(2280, 99.7f)]
+	[InlineData(2160, 96.5f)]
+	public void J12_ScreenController_AScreenWithNoTableRowEndsAtTheFieldOfViewOfTheAspect(int height, float fov)
+	{
+		Screen.SetResolution(1080, height, true);
+		r = Room.Load();
+		Room.Screen<ScreenController>(100, "m_LeftScreenNo", 110);
+		Room.Screen<ScreenController>(110, "m_OnMoveCamera", true);
+		Go(100);
+
+		r.Wall.OnLeftButton();
+		HostLoop.Run(1f);
+
+		Assert.Equal(fov, r.Scene.camera.fieldOfView);
+	}
+
 	void Arrive(params object[] fieldsOf110)
 	{
 		Room.Screen<ScreenController>(100, "m_LeftScreenNo", 110);

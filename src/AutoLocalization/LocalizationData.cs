@@ -1,9 +1,8 @@
 /*
  * Holds the language the UI is shown in. ChangeLanguage keeps the new language and has every
- * LocalizerInterface component in the scene redraw itself through ExecuteEvents, which calls
- * UpdateUI on each such component of a GameObject.
+ * LocalizerInterface component in the scene redraw itself: ExecuteEvents is given each GameObject
+ * and calls UpdateUI on every such component of it.
  */
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
@@ -23,21 +22,10 @@ namespace AutoLocalization
 		{
 			m_CurrentLanguage = language;
 
-			// ExecuteEvents reaches every LocalizerInterface component on a GameObject at once, so
-			// each GameObject is sent the event only once.
-			HashSet<GameObject> targets = new HashSet<GameObject>();
-			MonoBehaviour[] behaviours = Object.FindObjectsOfType<MonoBehaviour>();
-			for (int i = 0; i < behaviours.Length; i++)
+			GameObject[] objects = Object.FindObjectsOfType<GameObject>();
+			for (int i = 0; i < objects.Length; i++)
 			{
-				if (behaviours[i] is LocalizerInterface)
-				{
-					targets.Add(behaviours[i].gameObject);
-				}
-			}
-
-			foreach (GameObject target in targets)
-			{
-				ExecuteEvents.Execute<LocalizerInterface>(target, null, (x, y) => x.UpdateUI());
+				ExecuteEvents.Execute<LocalizerInterface>(objects[i], null, (x, y) => x.UpdateUI());
 			}
 		}
 	}

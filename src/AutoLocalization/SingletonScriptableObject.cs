@@ -8,17 +8,17 @@ namespace AutoLocalization
 {
 	public class SingletonScriptableObject<T> : ScriptableObject where T : ScriptableObject
 	{
-		private static T s_Entity;
+		private static T _instance;
 
 		public static T Entity
 		{
 			get
 			{
-				if (s_Entity == null)
+				if (_instance == null)
 				{
-					s_Entity = ScriptableObject.CreateInstance<T>();
+					_instance = ScriptableObject.CreateInstance<T>();
 				}
-				return s_Entity;
+				return _instance;
 			}
 		}
 	}
