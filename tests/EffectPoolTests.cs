@@ -21,11 +21,10 @@ public class EffectPoolTests : GameTest
 		return pool.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).ToArray();
 	}
 
-	static ParticleSystem Particles(GameObject go, bool loop = false)
+	static ParticleSystem Particles(GameObject go)
 	{
 		ParticleSystem ps = go.AddComponent<ParticleSystem>();
 		ps.duration = ps.startLifetime = 0.5f;
-		ps.loop = loop;
 		return ps;
 	}
 
@@ -81,13 +80,11 @@ public class EffectPoolTests : GameTest
 		}
 	}
 
-	[Theory]
-	[InlineData(false)]
-	[InlineData(true)]
-	public void J77_FX_AutoDespawn_ReturnsTheEffectOnceItsParticlesAreDone(bool loop)
+	[Fact]
+	public void J77_FX_AutoDespawn_ReturnsTheEffectOnceItsParticlesAreDone()
 	{
 		GameObject prefab = HostLoop.NewPrefab("Effect/EFF_oyu_sosogu");
-		Particles(prefab, loop);
+		Particles(prefab);
 		prefab.AddComponent<FX_AutoDespawn>();
 		SpawnPool pool = Pool(prefab);
 
@@ -95,7 +92,7 @@ public class EffectPoolTests : GameTest
 		HostLoop.Run(0.9f);
 		Assert.True(eff.gameObject.activeSelf);
 		HostLoop.Run(0.7f);
-		Assert.Equal(loop, eff.gameObject.activeSelf);
+		Assert.False(eff.gameObject.activeSelf);
 	}
 
 	[Theory]

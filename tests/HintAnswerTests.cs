@@ -98,7 +98,7 @@ public class HintAnswerTests : GameTest
 	/// <summary>The game UI, the screens and the item slot, which a hint or answer hides.</summary>
 	string GameUI() { return "" + scene.gameUI.activeSelf + screen.activeSelf + r.ItemSlot.activeSelf; }
 
-	string CameraState() { return scene.camera.transform.localPosition + " " + scene.camera.fieldOfView; }
+	string CameraState() { Vector3 p = scene.camera.transform.localPosition; return p.x + "," + p.y + "," + p.z + " " + scene.camera.fieldOfView; }
 
 	/// <summary>
 	/// The room as SetObject left it: the gear turning, shoji open, main and red lights on (as
@@ -127,7 +127,7 @@ public class HintAnswerTests : GameTest
 		Func<string, Transform> t = p => r[p].transform;
 		Func<Vector3, string> v = p => p.x.ToString("F2") + "," + p.y.ToString("F2") + "," + p.z.ToString("F2");
 		Transform gear = t("KarakuriBeya/ka_haguruma_dai1");
-		return string.Join(" ", "gear", HostLoop.GetField<bool>(gear.GetComponent<Haguruma>(), "m_OnKaiten") ? "turning" : Quaternion.Angle(Quaternion.identity, gear.localRotation).ToString("F0"),
+		return string.Join(" ", "gear", HostLoop.GetField<bool>(gear.GetComponent<Haguruma>(), "m_OnKaiten") ? "turning" : (Math.Acos(Math.Min(1, Math.Abs(gear.localRotation.w))) * 360 / Math.PI).ToString("F0"),
 			"lid", v(t("Yoshitsu/yo_hako_sokoFuta").localPosition), "cushion", v(t("Yoshitsu/yo_sofa_cusion_one").localPosition),
 			"stand", t("Yoshitsu/yo_hintDenkiStand").localEulerAngles.y.ToString("F0"), "switch", t("darkLight_shomeiSwitch").gameObject.activeSelf,
 			"lights", string.Concat(new[] { "", "_blue", "_yellow", "_red" }.Select(c => t("Yoshitsu/shomei_switch/shomei_switch" + c + "/shomei_switch" + c + "_light").GetComponent<Renderer>().material.GetColor("_EmissionColor").g == 1 ? 1 : 0)),
@@ -206,20 +206,20 @@ public class HintAnswerTests : GameTest
 			.Concat(new[] { "Right", "Left", "Answer", "ItemBG" }.Where(b => page.Find(b == "ItemBG" ? "HintItemBG" : "Hint" + b + "Button").gameObject.activeSelf))
 			.Concat(new[] { CameraState(), "drawer " + drawer.localPosition.x, "event " + AC.eventInfo[20] }));
 
-		Assert.Equal("Page1 Right (0.0, 0.0, 0.0) 90 drawer 0 event False", state());
+		Assert.Equal("Page1 Right 0,0,0 90 drawer 0 event False", state());
 		Tap("Right", false);
 		Tap("Right");	// a second tap during the punch is ignored
-		Assert.Equal("Page2 Right Left ItemBG (1.0, 2.0, 3.0) 90 drawer 0.5 event False", state());
+		Assert.Equal("Page2 Right Left ItemBG 1,2,3 90 drawer 0.5 event False", state());
 		Tap("Right");
-		Assert.Equal("Page3 Left Answer (0.0, 0.0, 0.0) 90 drawer 0.5 event True", state());
+		Assert.Equal("Page3 Left Answer 0,0,0 90 drawer 0.5 event True", state());
 		Assert.Equal('1', PlayerPrefs.GetString("EventInfo")[20]);
 		Tap("Left");
-		Assert.Equal("Page2 Right Left ItemBG (1.0, 2.0, 3.0) 90 drawer 0.5 event True", state());
+		Assert.Equal("Page2 Right Left ItemBG 1,2,3 90 drawer 0.5 event True", state());
 
 		Tap("Close");
 		Assert.Equal("", Shown());
 		Assert.Equal(0f, drawer.localPosition.x);
-		Assert.Equal(CameraPos + " 60", CameraState());
+		Assert.Equal("5,6,7 60", CameraState());
 		Assert.Equal("TrueTrueTrue", GameUI());
 	}
 
@@ -280,7 +280,7 @@ public class HintAnswerTests : GameTest
 		Tap("Close");
 		Assert.Equal(before, Staged());
 		Assert.Equal("", Shown());
-		Assert.Equal(CameraPos + " 60", CameraState());
+		Assert.Equal("5,6,7 60", CameraState());
 		Assert.Equal("TrueTrueTrue", GameUI());
 	}
 }

@@ -17,7 +17,6 @@ public class LaunchTests : GameTest
 		PlayerPrefs.SetString("ItemInfo", "1" + new string('0', 39));
 		PlayerPrefs.SetInt("Item1", 0);
 		PlayerPrefs.Save();
-		PlayerPrefs.DeleteAll();
 		HostLoop.Reset(PrefsFile);
 
 		TitleScene scene = TitleScene.Build();

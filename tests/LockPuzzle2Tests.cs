@@ -176,7 +176,7 @@ public class LockPuzzle2Tests : GameTest
 		Color on = new Color32(255, 0, 0, 255);
 		MonoBehaviour p = Puzzle(typeof(UnitShikakeSwitchOshi18), "m_ButtonOffColor", new Color32(0, 0, 255, 255),
 			"m_ButtonOnColor", (Color32)on, "m_Kaito", "010000000000000001");
-		Func<string> lit = () => Bits(B, b => b.GetComponent<MeshRenderer>().material.color == on);
+		Func<string> lit = () => Bits(B, b => b.GetComponent<MeshRenderer>().material.color.Equals(on));
 		Vector3 home = B[1].transform.localPosition;
 		Tap(p, 2, 3, 3);
 		Assert.Equal("01" + new string('0', 16), lit());

@@ -49,8 +49,8 @@ public class MechanismTweenTests : GameTest
 
 	static void AssertAngles(Transform[] doors, float y1, float y2)
 	{
-		Assert.True(doors[0].localRotation == Quaternion.Euler(0f, y1, 0f), "door1 at " + doors[0].localEulerAngles);
-		Assert.True(doors[1].localRotation == Quaternion.Euler(0f, y2, 0f), "door2 at " + doors[1].localEulerAngles);
+		Assert.True(doors[0].localRotation.Equals(Quaternion.Euler(0f, y1, 0f)), "door1 at " + doors[0].localEulerAngles.y);
+		Assert.True(doors[1].localRotation.Equals(Quaternion.Euler(0f, y2, 0f)), "door2 at " + doors[1].localEulerAngles.y);
 	}
 
 	[Theory]
@@ -65,13 +65,13 @@ public class MechanismTweenTests : GameTest
 		Assert.InRange(drawer.localPosition.z, 3.01f, 3.49f);
 		Assert.Equal(sound, m_Audio.clip.name);
 		HostLoop.Run(0.6f);
-		Assert.True(drawer.localPosition == Open, "at " + drawer.localPosition);
+		Assert.Equal(Open, drawer.localPosition);
 
 		// Screen150 closes it when its camera move ends; a second close does nothing.
 		m_Audio.clip = null;
 		drawer.SendMessage("CloseHikidashi");
 		HostLoop.Run(1.1f);
-		Assert.True(drawer.localPosition == Closed, "at " + drawer.localPosition);
+		Assert.Equal(Closed, drawer.localPosition);
 		Assert.Equal(sound, m_Audio.clip.name);
 		m_Audio.clip = null;
 		drawer.SendMessage("CloseHikidashi");
@@ -89,13 +89,13 @@ public class MechanismTweenTests : GameTest
 		drawer.localPosition = Vector3.zero;
 
 		drawer.SendMessage("SetInitProc");
-		Assert.True(drawer.localPosition == (open ? Open : Closed), "at " + drawer.localPosition);
+		Assert.Equal(open ? Open : Closed, drawer.localPosition);
 
 		// A hint page shows the other pose at once; closing the hint restores the room's pose.
 		GameObject.FindWithTag("Hikidashi1").SendMessage(open ? "CloseStateHikidashi" : "OpenStateHikidashi");
-		Assert.True(drawer.localPosition == (open ? Closed : Open), "at " + drawer.localPosition);
+		Assert.Equal(open ? Closed : Open, drawer.localPosition);
 		drawer.SendMessage("RestoreStateHikidashi");
-		Assert.True(drawer.localPosition == (open ? Open : Closed), "at " + drawer.localPosition);
+		Assert.Equal(open ? Open : Closed, drawer.localPosition);
 	}
 
 	[Theory]

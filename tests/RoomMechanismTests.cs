@@ -14,7 +14,7 @@ public class RoomMechanismTests : GameTest
 {
 	const string K = "KarakuriBeya/";
 
-	static bool Turning(Component c) { return c.transform.localRotation != Quaternion.identity; }
+	static bool Turning(Component c) { return !c.transform.localRotation.Equals(Quaternion.identity); }
 
 	static int Count(string tag) { return GameObject.FindGameObjectsWithTag(tag).Length; }
 
@@ -136,7 +136,7 @@ public class RoomMechanismTests : GameTest
 		for (int i = 0; i < 5; i++)
 		{
 			Assert.False(AC.eventInfo[53]);
-			point.SendMessage("OnTriggerEnter", marbles[arrival[i]].AddComponent<SphereCollider>());
+			point.SendMessage("OnTriggerEnter", marbles[arrival[i]].AddComponent<Collider>());
 		}
 		int[] order = { 1, 2, 3, 0, 4 };
 		Assert.Equal(order, AC.potAngo);
@@ -145,7 +145,7 @@ public class RoomMechanismTests : GameTest
 
 		AC.eventInfo[53] = false;
 		System.Array.Clear(AC.potAngo, 0, 5);
-		PlayerPrefs.DeleteAll();
+		PlayerPrefs.DeleteKey("PotAngo");
 		r.Rc.SendMessage("CheckPotAngo");
 
 		Assert.Equal(order, AC.potAngo);

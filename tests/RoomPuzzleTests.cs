@@ -48,7 +48,7 @@ public class RoomPuzzleTests : GameTest
 	T Show<T>(int n) where T : Component
 	{
 		Go(n);
-		return r.Shown.GetComponentInChildren<T>();
+		return r.Shown.GetComponentsInChildren<T>()[0];
 	}
 
 	/// <summary>Taps OnButtonN for each N in turn, letting each press's move end.</summary>
@@ -138,7 +138,7 @@ public class RoomPuzzleTests : GameTest
 		Assert.Equal(160f, Z(l1), 2);
 
 		Press(k, "4 4 1 2 3 5 6 8 9");
-		Assert.True(Quaternion.Angle(Quaternion.identity, l1.transform.localRotation) < 0.1f);
+		Assert.Equal(Quaternion.identity, l1.transform.localRotation);
 		Assert.Equal(160f, Z(r2), 2);
 		HostLoop.Run(1f);
 
@@ -186,7 +186,7 @@ public class RoomPuzzleTests : GameTest
 		Locked(p);
 		Press(p, "1 2", 0.7f);
 		Assert.Equal(new[] { 1, 0, 2, 3, 4 }, AC.shikakeNarabikae5Pass);
-		Assert.True(Vector3.Distance(new Vector3(1, 1, 0), pot(0).localPosition) < 1e-3f && Vector3.Distance(new Vector3(0, 1, 0), pot(1).localPosition) < 1e-3f);
+		Assert.Equal(new[] { new Vector3(1, 1, 0), new Vector3(0, 1, 0) }, new[] { pot(0).localPosition, pot(1).localPosition });
 		Unlocks(p, 54, 351);
 	}
 
@@ -242,7 +242,7 @@ public class RoomPuzzleTests : GameTest
 		Room.Screen<ScreenController>(756);
 		AC.itemInfo[Const.Item.HAMMER] = SELECT;
 		ShikakeHammer h = Show<ShikakeHammer>(755);
-		Slider slider = h.GetComponentInChildren<Slider>();
+		Slider slider = h.GetComponentsInChildren<Slider>()[0];
 		float[] swing = Enumerable.Range(0, 30).Select(i => { HostLoop.Step(); return slider.value; }).ToArray();
 		Assert.Equal(new[] { 0.5f, 1f, 0.5f }, new[] { swing[8], swing[18], swing[28] }.Select(v => (float)Math.Round(v, 3)));
 

@@ -70,7 +70,7 @@ public class RoomTests : GameTest
 		Room r = Room.Load();
 		HostLoop.SetField(r.Scene.ui, "m_NewGameKakuninBoardPrefab", board);
 		Tap(r, false);
-		NewGameKakuninBoard asked = r.Scene.canvasParent.GetComponentInChildren<NewGameKakuninBoard>();
+		NewGameKakuninBoard asked = r.Scene.canvasParent.GetComponentsInChildren<NewGameKakuninBoard>()[0];
 		Assert.Equal(1, ApplicationController.saveGameOn);
 		Assert.True(r.Scene.titleUI.activeSelf);
 

@@ -144,7 +144,7 @@ public class ScreenTests : GameTest
 		ApplicationController.eventInfo[30] = eventDone;
 		ApplicationController.itemInfo[5] = itemSelected ? Const.ItemInfo.SELECT_ITEM : Const.ItemInfo.GET_ITEM;
 
-		r.Shown.GetComponentInChildren<ScreenButton>().OnScreenButton();
+		r.Shown.GetComponentsInChildren<ScreenButton>()[0].OnScreenButton();
 
 		Assert.Equal(expected, ApplicationController.nowScreenNo);
 	}

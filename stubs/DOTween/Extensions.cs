@@ -144,70 +144,63 @@ namespace DG.Tweening
     {
         public static T SetEase<T>(this T t, Ease ease) where T : Tween
         {
-            if (t != null)
-                t.ease = ease;
+            t.ease = ease;
             return t;
         }
 
         // Counts before the tween starts, and inside a sequence as part of its place there.
         public static T SetDelay<T>(this T t, float delay) where T : Tween
         {
-            if (t != null)
-                t.delay = delay;
+            t.delay = delay;
             return t;
         }
 
         // -1: forever. Each loop starts again from the start value.
         public static Tweener SetLoops(this Tweener t, int loops)
         {
-            if (t != null)
-                t.loops = loops < 0 ? -1 : Math.Max(1, loops);
+            t.loops = loops < 0 ? -1 : Math.Max(1, loops);
             return t;
         }
 
         // Once, when the tween is first reached after its delay.
         public static T OnStart<T>(this T t, TweenCallback action) where T : Tween
         {
-            if (t != null)
-                t.onStart = action;
+            t.onStart = action;
             return t;
         }
 
         // Once, when the tween has played to its end.
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween
         {
-            if (t != null)
-                t.onComplete = action;
+            t.onComplete = action;
             return t;
         }
 
         public static Sequence Append(this Sequence s, Tween t)
         {
-            if (s != null)
-                s.Place(t, false);
+            s.Place(t, false);
             return s;
         }
 
         public static Sequence Join(this Sequence s, Tween t)
         {
-            if (s != null)
-                s.Place(t, true);
+            s.Place(t, true);
             return s;
         }
     }
 
-    // Controls act on tweens that are not inside a sequence; a null or dead tween is ignored.
+    // Controls act on tweens that are not inside a sequence; a dead tween is not restarted.
     public static class TweenExtensions
     {
         public static void Kill(this Tween t)
         {
-            if (t != null && t.parent == null)
+            if (t.parent == null)
                 t.killed = true;
         }
 
         public static T Pause<T>(this T t) where T : Tween
         {
-            if (t != null && t.parent == null)
+            if (t.parent == null)
                 t.paused = true;
             return t;
         }
@@ -215,7 +208,7 @@ namespace DG.Tweening
         // Back to the start (delay included) and playing again.
         public static void Restart(this Tween t)
         {
-            if (t == null || t.killed || t.parent != null)
+            if (t.killed || t.parent != null)
                 return;
             t.generation++;
             t.Rewind();

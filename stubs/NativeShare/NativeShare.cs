@@ -16,13 +16,9 @@ public class NativeShare
 		return this;
 	}
 
-	//null(画像が読み込めなかった場合)は追加しない
 	public NativeShare AddFile(Texture2D image)
 	{
-		if (image != null)
-		{
-			m_Image = image;
-		}
+		m_Image = image;
 		return this;
 	}
 

@@ -79,15 +79,7 @@ namespace PathologicalGames
         // Sends OnDespawned and deactivates the instance, to be reused by Spawn.
         public void Despawn(Transform instance)
         {
-            if (instance == null)
-                return;
-            Instance entry = instances.Find(i => i.item == instance);
-            if (entry == null || !entry.spawned)
-            {
-                Debug.Log("SpawnPool " + poolName + ": " + instance.gameObject.name + " is not spawned by this pool.");
-                return;
-            }
-            entry.spawned = false;
+            instances.Find(i => i.item == instance).spawned = false;
             instance.gameObject.SendMessage("OnDespawned", this, SendMessageOptions.DontRequireReceiver);
             instance.gameObject.SetActive(false);
         }

@@ -22,10 +22,7 @@ namespace UnityEngine
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 	}
 
-	public class Sprite : Object
-	{
-		public Rect rect { get; set; }
-	}
+	public class Sprite : Object { }
 
 
 	public class Material : Object
@@ -50,7 +47,6 @@ namespace UnityEngine
 	{
 		Material m_Shared = new Material();
 		Material m_Instance;
-		public bool enabled { get; set; } = true;
 		/// <summary>The renderer's own copy of its material, made on first use, as in Unity.</summary>
 		public Material material
 		{
@@ -115,11 +111,10 @@ namespace UnityEngine
 		/// <summary>How long one cycle lasts, and the particles' lifetime after it, in seconds.</summary>
 		[field: SerializeField] public float duration { get; set; } = 1f;
 		[field: SerializeField] public float startLifetime { get; set; } = 1f;
-		[field: SerializeField] public bool loop { get; set; }
-		[field: SerializeField] public bool playOnAwake { get; set; } = true;
 		public bool isPlaying { get { return IsAlive(false) && !m_Stopped; } }
 
-		internal override void EngineActivated() { if (playOnAwake) Play(true); }
+		/// <summary>Plays on awake, as a new particle system does.</summary>
+		internal override void EngineActivated() { Play(true); }
 
 		public void Play(bool withChildren)
 		{
@@ -135,7 +130,7 @@ namespace UnityEngine
 		public void Clear(bool withChildren) { if (m_Stopped) m_PlayStart = -1f; }
 		public bool IsAlive(bool withChildren)
 		{
-			bool alive = m_PlayStart >= 0 && !m_Stopped && (loop || Time.time - m_PlayStart < duration + startLifetime);
+			bool alive = m_PlayStart >= 0 && !m_Stopped && Time.time - m_PlayStart < duration + startLifetime;
 			return alive || withChildren && Children().Any(p => p.IsAlive(false));
 		}
 		IEnumerable<ParticleSystem> Children() { return gameObject.GetComponentsInChildren<ParticleSystem>(true).Where(p => p != this); }
@@ -144,9 +139,7 @@ namespace UnityEngine
 	[Flags]
 	public enum RigidbodyConstraints
 	{
-		None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8,
-		FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64,
-		FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
+		None = 0, FreezePositionX = 2, FreezePositionZ = 8, FreezeRotation = 112
 	}
 
 	public class Rigidbody : Component
@@ -156,7 +149,6 @@ namespace UnityEngine
 	}
 
 	public class Collider : Component { }
-	public class SphereCollider : Collider { }
 
 	public static class Physics
 	{

@@ -1,8 +1,8 @@
 /*
  * Stand-in for the Unity engine (UnityEngine): the scene and the player loop behind the public
  * types, in Unity's order. A frame: Start for scripts not yet started, Update, coroutines waiting
- * on null, seconds or an operation, LateUpdate, coroutines waiting for the end of
- * the frame, then the destroys that are due (OnDisable, OnDestroy). Awake and OnEnable run when a
+ * on null, seconds or an operation, coroutines waiting for the end of the frame, then the
+ * destroys that are due (OnDisable, OnDestroy). Awake and OnEnable run when a
  * component is added to an active object or its object becomes active. Not public: the host
  * drives it through EngineHost.HostLoop.
  */
@@ -18,7 +18,7 @@ namespace UnityEngine
 	{
 		static readonly List<GameObject> s_Roots = new List<GameObject>();
 		static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
-		static readonly List<KeyValuePair<Object, float>> s_Destroys = new List<KeyValuePair<Object, float>>();
+		static readonly List<Object> s_Destroys = new List<Object>();
 		static readonly Dictionary<string, MethodInfo> s_Lifecycle = new Dictionary<string, MethodInfo>();
 		internal static readonly List<AsyncOperation> s_Operations = new List<AsyncOperation>();
 		internal static readonly List<Exception> s_Exceptions = new List<Exception>();
@@ -160,11 +160,11 @@ namespace UnityEngine
 
 		// ---- destroy ----
 
-		internal static void ScheduleDestroy(Object obj, float t)
+		internal static void ScheduleDestroy(Object obj)
 		{
-			if (obj.m_DestroyPending && t > 0) return;
+			if (obj.m_DestroyPending) return;
 			obj.m_DestroyPending = true;
-			s_Destroys.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
+			s_Destroys.Add(obj);
 		}
 
 		internal static void DestroyNow(Object obj)
@@ -202,7 +202,7 @@ namespace UnityEngine
 			Component comp = obj as Component;
 			if (comp != null)
 			{
-				if (comp is Transform) throw new InvalidOperationException("Destroying the transform component is not permitted.");
+				if (comp is Transform) throw new InvalidOperationException("a Transform goes only with its GameObject");
 				MonoBehaviour mb = comp as MonoBehaviour;
 				if (mb != null && mb.m_Awoken)
 				{
@@ -215,7 +215,7 @@ namespace UnityEngine
 			obj.m_Destroyed = true;
 		}
 
-		// ---- coroutines and invokes ----
+		// ---- coroutines ----
 
 		internal static void StartCoroutine(Coroutine co)
 		{
@@ -264,7 +264,7 @@ namespace UnityEngine
 					continue;
 				}
 				object y = top.Current;
-				if (y is IEnumerator && !(y is CustomYieldInstruction))
+				if (y is IEnumerator)
 				{
 					co.m_Stack.Push((IEnumerator)y);
 					continue;
@@ -285,7 +285,6 @@ namespace UnityEngine
 			if (w == null) return true;
 			if (w is WaitForSeconds) return Time.time >= co.m_ResumeTime - 1e-5f;
 			if (w is AsyncOperation) return ((AsyncOperation)w).isDone;
-			if (w is CustomYieldInstruction) return !((CustomYieldInstruction)w).keepWaiting;
 			if (w is Coroutine) return ((Coroutine)w).m_Done;
 			return true;
 		}
@@ -331,19 +330,16 @@ namespace UnityEngine
 				if (b.m_Started && !b.m_Destroyed && b.isActiveAndEnabled) Call(b, "Update");
 			ResumeCoroutines(false);
 			UpdateOperations();
-			foreach (MonoBehaviour b in Behaviours())
-				if (b.m_Started && !b.m_Destroyed && b.isActiveAndEnabled) Call(b, "LateUpdate");
 			ResumeCoroutines(true);
 			ProcessDestroys();
 		}
 
 		internal static void ProcessDestroys()
 		{
-			foreach (var d in s_Destroys.ToList())
+			foreach (Object o in s_Destroys.ToList())
 			{
-				if (d.Value > Time.time + 1e-5f) continue;
-				s_Destroys.Remove(d);
-				DestroyNow(d.Key);
+				s_Destroys.Remove(o);
+				DestroyNow(o);
 			}
 		}
 

@@ -81,11 +81,6 @@ namespace UnityEngine
 		}
 		public T[] GetComponents<T>() { return m_Components.Where(c => c is T && !c.m_Destroyed).Cast<T>().ToArray(); }
 
-		public T GetComponentInChildren<T>()
-		{
-			T[] all = GetComponentsInChildren<T>(false);
-			return all.Length > 0 ? all[0] : default(T);
-		}
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
@@ -108,7 +103,7 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			if (!Deliver(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
+				Debug.LogError("no script on " + name + " takes the message " + methodName);
 		}
 
 		static bool Deliver(GameObject go, string methodName, object value)
@@ -129,20 +124,6 @@ namespace UnityEngine
 		}
 
 		// ---- finding ----
-
-		public static GameObject Find(string name)
-		{
-			string[] parts = name.TrimStart('/').Split('/');
-			foreach (GameObject go in Engine.ActiveObjects())
-			{
-				if (go.name != parts[0]) continue;
-				if (name.StartsWith("/") && go.transform.parent != null) continue;
-				if (parts.Length == 1) return go;
-				Transform t = go.transform.Find(string.Join("/", parts, 1, parts.Length - 1));
-				if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-			}
-			return null;
-		}
 
 		public static GameObject FindWithTag(string tag)
 		{
@@ -167,13 +148,11 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
-		public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return m_GameObject.GetComponentsInChildren<T>(); }
 
 		public void SendMessage(string methodName) { m_GameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { m_GameObject.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, SendMessageOptions options) { m_GameObject.SendMessage(methodName, options); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { m_GameObject.SendMessage(methodName, value, options); }
 	}
 
 	public class Behaviour : Component

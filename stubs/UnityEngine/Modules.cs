@@ -1,7 +1,7 @@
 /*
  * Stand-in for the Unity engine: the smaller modules the scripts use (UnityEngine.SceneManagement,
  * .Audio, .Playables, .U2D, .EventSystems, .iOS) and WWW. A scene load completes over the frame
- * loop and, in Single mode, destroys every root object not kept by DontDestroyOnLoad (scenes
+ * loop and destroys every root object not kept by DontDestroyOnLoad (scenes
  * themselves are not written). WWW makes a real HTTP GET.
  */
 using System;
@@ -13,7 +13,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
-	public class WWW : CustomYieldInstruction
+	public class WWW
 	{
 		static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		readonly Task<byte[]> m_Task;
@@ -26,7 +26,6 @@ namespace UnityEngine
 
 		public string url { get; private set; }
 		public bool isDone { get { return m_Task.IsCompleted; } }
-		public override bool keepWaiting { get { return !isDone; } }
 		public string error
 		{
 			get
@@ -36,14 +35,27 @@ namespace UnityEngine
 				return e != null ? e.Message : "canceled";
 			}
 		}
-		/// <summary>The downloaded image; its pixels are not decoded by the stand-in.</summary>
-		public Texture2D textureNonReadable { get { return isDone && error == null ? new Texture2D(0, 0) { name = url } : null; } }
+		/// <summary>
+		/// The downloaded image, sized from a PNG's header (0x0 for a body that is no PNG); its
+		/// pixels are not decoded by the stand-in.
+		/// </summary>
+		public Texture2D textureNonReadable
+		{
+			get
+			{
+				if (!isDone || error != null) return null;
+				byte[] b = m_Task.Result;
+				bool png = b.Length >= 24 && b[0] == 0x89 && b[1] == 'P' && b[2] == 'N' && b[3] == 'G';
+				return new Texture2D(png ? BigEndian(b, 16) : 0, png ? BigEndian(b, 20) : 0) { name = url };
+			}
+		}
+		static int BigEndian(byte[] b, int at) { return b[at] << 24 | b[at + 1] << 16 | b[at + 2] << 8 | b[at + 3]; }
 	}
 }
 
 namespace UnityEngine.SceneManagement
 {
-	public enum LoadSceneMode { Single = 0, Additive = 1 }
+	public enum LoadSceneMode { Single = 0 }
 
 	public struct Scene
 	{
@@ -61,11 +73,8 @@ namespace UnityEngine.SceneManagement
 		{
 			return new AsyncOperation(() =>
 			{
-				if (mode == LoadSceneMode.Single)
-				{
-					Engine.LoadSingleScene();
-					s_Active = sceneName;
-				}
+				Engine.LoadSingleScene();
+				s_Active = sceneName;
 			});
 		}
 	}

@@ -2,7 +2,7 @@
  * Stand-in for the Unity engine (UnityEngine): MonoBehaviour, coroutines and their yield
  * instructions. StartCoroutine runs the routine at once up to its first yield; the frame loop
  * resumes it: yield null next frame, WaitForSeconds after that much frame time, WaitForEndOfFrame
- * at the end of this frame, an AsyncOperation or a CustomYieldInstruction when done, a nested
+ * at the end of this frame, an AsyncOperation when done, a nested
  * IEnumerator or Coroutine when it ends. Coroutines stop when their object is deactivated or
  * destroyed.
  */
@@ -23,14 +23,6 @@ namespace UnityEngine
 	}
 
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-	public abstract class CustomYieldInstruction : IEnumerator
-	{
-		public abstract bool keepWaiting { get; }
-		public object Current { get { return null; } }
-		public bool MoveNext() { return keepWaiting; }
-		public void Reset() { }
-	}
 
 	public sealed class Coroutine : YieldInstruction
 	{
@@ -58,7 +50,7 @@ namespace UnityEngine
 			if (routine == null) throw new NullReferenceException("routine is null");
 			if (!gameObject.activeInHierarchy)
 			{
-				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+				Debug.LogError("no coroutine starts on " + name + ": the object is inactive");
 				return null;
 			}
 			Coroutine co = new Coroutine(this, routine);
@@ -71,7 +63,7 @@ namespace UnityEngine
 			MethodInfo m = Engine.FindMessage(GetType(), methodName, null);
 			if (m == null)
 			{
-				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
+				Debug.LogError("no coroutine starts on " + name + ": it has no method " + methodName);
 				return null;
 			}
 			return StartCoroutine((IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new object[] { null }));

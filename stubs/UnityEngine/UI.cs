@@ -23,24 +23,18 @@ namespace UnityEngine.UI
 		public Color color { get; set; } = Color.white;
 		public bool raycastTarget { get; set; } = true;
 		public RectTransform rectTransform { get { return (RectTransform)transform; } }
-		public virtual void SetNativeSize() { }
 	}
 
 	public class Image : Graphic
 	{
 		public Sprite sprite { get; set; }
-		/// <summary>Sizes the image to its sprite's rectangle.</summary>
-		public override void SetNativeSize()
-		{
-			if (sprite != null) rectTransform.sizeDelta = new Vector2(sprite.rect.width, sprite.rect.height);
-		}
 	}
 
 	public class RawImage : Graphic
 	{
 		public Texture texture { get; set; }
 		/// <summary>Sizes the image to its texture.</summary>
-		public override void SetNativeSize()
+		public void SetNativeSize()
 		{
 			if (texture != null) rectTransform.sizeDelta = new Vector2(texture.width, texture.height);
 		}

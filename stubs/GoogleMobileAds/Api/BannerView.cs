@@ -1,6 +1,6 @@
 /*
- * Stand-in for the Google Mobile Ads SDK: a banner view. LoadAd loads at once and raises
- * OnAdLoaded, or OnAdFailedToLoad when the ad unit id is empty, as the real service refuses such a
+ * Stand-in for the Google Mobile Ads SDK: a banner view. LoadAd loads at once, or raises
+ * OnAdFailedToLoad when the ad unit id is empty, as the real service refuses such a
  * request. Each call prints one line; nothing is drawn and no ad service is reached.
  */
 namespace GoogleMobileAds.Api
@@ -13,7 +13,6 @@ namespace GoogleMobileAds.Api
         private readonly AdSize adSize;
         private readonly AdPosition position;
 
-        public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
         public BannerView(string adUnitId, AdSize adSize, AdPosition position)
@@ -26,7 +25,7 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request)
         {
-            AdService.Load(this, "BannerView", this.adUnitId, this.OnAdLoaded, this.OnAdFailedToLoad);
+            AdService.Load(this, "BannerView", this.adUnitId, null, this.OnAdFailedToLoad);
         }
 
         public void Destroy()

@@ -1,9 +1,9 @@
 /*
- * Stand-in for the Google Mobile Ads SDK: a full-screen interstitial ad. LoadAd loads at once and
- * raises OnAdLoaded, or OnAdFailedToLoad when the ad unit id is empty, as the real service refuses
- * such a request. IsLoaded is true from a load until the ad is shown. Show raises OnAdOpening, then
- * OnAdClosed, as if the ad had been watched and closed. Each call prints one line; nothing is
- * shown and no ad service is reached.
+ * Stand-in for the Google Mobile Ads SDK: a full-screen interstitial ad. LoadAd loads at once, or
+ * raises OnAdFailedToLoad when the ad unit id is empty, as the real service refuses such a
+ * request. IsLoaded is true from a load until the ad is shown. Show raises OnAdClosed, as if the
+ * ad had been watched and closed. Each call prints one line; nothing is shown and no ad service
+ * is reached.
  */
 namespace GoogleMobileAds.Api
 {
@@ -14,9 +14,7 @@ namespace GoogleMobileAds.Api
         private readonly string adUnitId;
         private bool loaded;
 
-        public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
-        public event EventHandler<EventArgs> OnAdOpening;
         public event EventHandler<EventArgs> OnAdClosed;
 
         public InterstitialAd(string adUnitId)
@@ -28,7 +26,7 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request)
         {
             this.loaded = !string.IsNullOrEmpty(this.adUnitId);
-            AdService.Load(this, "InterstitialAd", this.adUnitId, this.OnAdLoaded, this.OnAdFailedToLoad);
+            AdService.Load(this, "InterstitialAd", this.adUnitId, null, this.OnAdFailedToLoad);
         }
 
         public bool IsLoaded()
@@ -38,20 +36,9 @@ namespace GoogleMobileAds.Api
 
         public void Show()
         {
-            if (!this.loaded)
+            if (AdService.Show("InterstitialAd", this.adUnitId, ref this.loaded, "opened and closed"))
             {
-                Log("Show: no ad loaded, nothing shown");
-                return;
-            }
-            this.loaded = false;
-            Log("Show, opened and closed");
-            if (this.OnAdOpening != null)
-            {
-                this.OnAdOpening(this, EventArgs.Empty);
-            }
-            if (this.OnAdClosed != null)
-            {
-                this.OnAdClosed(this, EventArgs.Empty);
+                AdService.Raise(this.OnAdClosed, this, EventArgs.Empty);
             }
         }
 

@@ -48,30 +48,12 @@ namespace GoogleMobileAds.Api
 
         public void Show()
         {
-            if (!this.loaded)
+            if (AdService.Show("RewardBasedVideoAd", this.adUnitId, ref this.loaded, "started, rewarded and closed"))
             {
-                Log("Show: no ad loaded, nothing shown");
-                return;
+                AdService.Raise(this.OnAdStarted, this, EventArgs.Empty);
+                AdService.Raise(this.OnAdRewarded, this, new Reward());
+                AdService.Raise(this.OnAdClosed, this, EventArgs.Empty);
             }
-            this.loaded = false;
-            Log("Show, started, rewarded and closed");
-            if (this.OnAdStarted != null)
-            {
-                this.OnAdStarted(this, EventArgs.Empty);
-            }
-            if (this.OnAdRewarded != null)
-            {
-                this.OnAdRewarded(this, new Reward());
-            }
-            if (this.OnAdClosed != null)
-            {
-                this.OnAdClosed(this, EventArgs.Empty);
-            }
-        }
-
-        private void Log(string text)
-        {
-            AdService.Log("RewardBasedVideoAd", this.adUnitId, text);
         }
     }
 }
