@@ -336,11 +336,9 @@ namespace UnityEngine
 
 		internal static void ProcessDestroys()
 		{
-			foreach (Object o in s_Destroys.ToList())
-			{
-				s_Destroys.Remove(o);
-				DestroyNow(o);
-			}
+			List<Object> due = s_Destroys.ToList();
+			s_Destroys.Clear();
+			foreach (Object o in due) DestroyNow(o);
 		}
 
 		static void UpdateOperations()

@@ -5,6 +5,7 @@
  * themselves are not written). WWW makes a real HTTP GET.
  */
 using System;
+using System.Buffers.Binary;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
@@ -46,10 +47,10 @@ namespace UnityEngine
 				if (!isDone || error != null) return null;
 				byte[] b = m_Task.Result;
 				bool png = b.Length >= 24 && b[0] == 0x89 && b[1] == 'P' && b[2] == 'N' && b[3] == 'G';
-				return new Texture2D(png ? BigEndian(b, 16) : 0, png ? BigEndian(b, 20) : 0) { name = url };
+				return new Texture2D(png ? BinaryPrimitives.ReadInt32BigEndian(b.AsSpan(16)) : 0,
+					png ? BinaryPrimitives.ReadInt32BigEndian(b.AsSpan(20)) : 0) { name = url };
 			}
 		}
-		static int BigEndian(byte[] b, int at) { return b[at] << 24 | b[at + 1] << 16 | b[at + 2] << 8 | b[at + 3]; }
 	}
 }
 
