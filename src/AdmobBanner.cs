@@ -1,9 +1,9 @@
 /*
  * Loads a Google Mobile Ads smart banner at the bottom of the screen and retries a minute after
- * any failed load. Each RequestBanner call builds a new BannerView and registers only the failure
- * handler. That handler starts a timer, which Update advances and which calls RequestBanner again
- * once it passes 60 seconds. AdController calls RequestBanner to show the banner and
- * DestroyAdmobBanner to remove it.
+ * any failed load. Each RequestBanner call destroys the previous BannerView, builds a new one and
+ * registers only the failure handler. That handler starts a timer, which Update advances and which
+ * calls RequestBanner again once it passes 60 seconds. AdController calls RequestBanner to show
+ * the banner and DestroyAdmobBanner to remove it.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -57,6 +57,9 @@ public class AdmobBanner : MonoBehaviour {
             // Outside test mode the Android ID is used whatever the platform.
             adUnitId = m_Android_Banner_adUnitId;
 		}
+
+		// Destroy the previous banner view before it is replaced.
+		DestroyAdmobBanner();
 
 		// Create a smart banner at the bottom of the screen.
 		bannerView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Bottom);

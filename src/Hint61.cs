@@ -34,6 +34,12 @@ public class Hint61 : HintBase
                 m_SofaCusionObj.transform.localPosition =
                     new Vector3(-7.74f, 0.54676f, 2.28494f);
                 break;
+
+            //ヒントページ１、２
+            default:
+                //ソファのクッションモデルを元の位置に戻す
+                m_SofaCusionObj.transform.localPosition = m_SofaCusionPosBK;
+                break;
         }
     }
 

@@ -73,15 +73,15 @@ public class HirakiController : MonoBehaviour
 
             // 2つ同時に回転
             Sequence s = DOTween.Sequence();
-            s.Append(m_Hiraki1Obj.transform.DORotate(m_OpenAngle1, m_OpenTime, RotateMode.Fast));
-            s.Join(m_Hiraki2Obj.transform.DORotate(m_OpenAngle2, m_OpenTime, RotateMode.Fast));
+            s.Append(m_Hiraki1Obj.transform.DOLocalRotate(m_OpenAngle1, m_OpenTime, RotateMode.Fast));
+            s.Join(m_Hiraki2Obj.transform.DOLocalRotate(m_OpenAngle2, m_OpenTime, RotateMode.Fast));
         }
         else
         {
             // 片開きの開放処理
 
             Sequence s = DOTween.Sequence();
-            s.Append(m_Hiraki1Obj.transform.DORotate(m_OpenAngle1, m_OpenTime, RotateMode.Fast));
+            s.Append(m_Hiraki1Obj.transform.DOLocalRotate(m_OpenAngle1, m_OpenTime, RotateMode.Fast));
         }
     }
 
@@ -107,15 +107,15 @@ public class HirakiController : MonoBehaviour
 
             // 2つ同時に回転
             Sequence s = DOTween.Sequence();
-            s.Append(m_Hiraki1Obj.transform.DORotate(m_HirakiRotationBK1, m_OpenTime, RotateMode.Fast));
-            s.Join(m_Hiraki2Obj.transform.DORotate(m_HirakiRotationBK2, m_OpenTime, RotateMode.Fast));
+            s.Append(m_Hiraki1Obj.transform.DOLocalRotate(m_HirakiRotationBK1, m_OpenTime, RotateMode.Fast));
+            s.Join(m_Hiraki2Obj.transform.DOLocalRotate(m_HirakiRotationBK2, m_OpenTime, RotateMode.Fast));
         }
         else
         {
             // 片開きの閉鎖処理
 
             Sequence s = DOTween.Sequence();
-            s.Append(m_Hiraki1Obj.transform.DORotate(m_HirakiRotationBK1, m_OpenTime, RotateMode.Fast));
+            s.Append(m_Hiraki1Obj.transform.DOLocalRotate(m_HirakiRotationBK1, m_OpenTime, RotateMode.Fast));
         }
     }
 

@@ -45,6 +45,11 @@ public class HowToPlayPage2 : HowToPlayPage {
 		sequence.Restart();
 	}
 
+	//繰り返すアニメーションを破棄
+	void OnDestroy() {
+		sequence.Kill();
+	}
+
 	//アニメーション初期化
 	void AnimationInitProc() {
 		m_TapImageObj.transform.localPosition = new Vector3(0.0f, -70.0f, 0.0f);

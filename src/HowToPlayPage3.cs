@@ -62,6 +62,12 @@ public class HowToPlayPage3 : HowToPlayPage
         sequence.Restart();
     }
 
+    // 繰り返すアニメーションを破棄
+    private void OnDestroy()
+    {
+        sequence.Kill();
+    }
+
     private void AnimationInitProc()
     {
         m_TapImageObj.transform.localPosition = new Vector3(0f, -70f, 0f);

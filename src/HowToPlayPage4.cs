@@ -85,6 +85,12 @@ public class HowToPlayPage4 : HowToPlayPage
         sequence.Restart();
     }
 
+    // 繰り返すアニメーションを破棄
+    private void OnDestroy()
+    {
+        sequence.Kill();
+    }
+
     private void AnimationInitProc()
     {
         m_TapImageObj.transform.localPosition = new Vector3(0f, -90f, 0f);

@@ -241,6 +241,8 @@ public class ItemCell : MonoBehaviour
         // Limageに　読み込んだ画像を設定
         m_ItemImage.sprite = SetItemImage(_info.afterItemNo);
 
+        // 画像サイズを読み込み変更する
+        SetItemSize(m_ItemNo);
     }
 
 

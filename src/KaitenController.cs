@@ -97,12 +97,12 @@ public class KaitenController : MonoBehaviour
             {
                 m_OnTurn = false;
                 float keisan = m_KaitenKakudo - m_ZenkaiAngle;
-                this.gameObject.transform.RotateAround(m_KaitenGridObj.transform.localPosition, m_Direction, keisan);
+                this.gameObject.transform.RotateAround(m_KaitenGridObj.transform.position, m_Direction, keisan);
                 m_KaitenCallback();
             }
             else
             {
-                this.gameObject.transform.RotateAround(m_KaitenGridObj.transform.localPosition, m_Direction, m_AngleZoukabun);
+                this.gameObject.transform.RotateAround(m_KaitenGridObj.transform.position, m_Direction, m_AngleZoukabun);
             }
         }
     }

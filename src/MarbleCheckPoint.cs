@@ -29,6 +29,7 @@ public class MarbleCheckPoint : MonoBehaviour
     {
         m_BidamaCount = 0;
         m_BidamaInfo = new List<BidamaInfo>();
+        m_BidamaObj = new GameObject[5];
     }
 
     /// <summary>
@@ -39,8 +40,12 @@ public class MarbleCheckPoint : MonoBehaviour
     {
         Debug.Log("IN = " + other.gameObject.name);
         int bidamaColorNo = SetBidamaColor(other.gameObject.name);
+        // 同じ色のビー玉が入り直しても数えない
+        if (m_BidamaObj[bidamaColorNo] == null)
+        {
+            m_BidamaCount++;
+        }
         m_BidamaObj[bidamaColorNo] = other.gameObject;
-        m_BidamaCount++;
         if (m_BidamaCount >= 5)
         {
             SetAngo();
@@ -79,6 +84,8 @@ public class MarbleCheckPoint : MonoBehaviour
     /// </summary>
     private void SetAngo()
     {
+        // 入り直したときは作り直す
+        m_BidamaInfo.Clear();
         for (int i = 0; i < m_BidamaObj.Length; i++)
         {
             // List内にビー玉の情報を入れていく

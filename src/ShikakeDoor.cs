@@ -122,7 +122,7 @@ public class ShikakeDoor : MonoBehaviour
 
 		Vector3 defaultPos = m_ButtonObj[_buttonNo].transform.localPosition;
 		Vector3 movePos = SetMoveValue( _buttonNo );
-		Vector3 nextPos = m_ButtonObj[_buttonNo].transform.localPosition += movePos;
+		Vector3 nextPos = m_ButtonObj[_buttonNo].transform.localPosition + movePos;
 
 		Sequence seq = DOTween.Sequence();
 		seq.Append( m_ButtonObj[_buttonNo].transform.DOLocalMove( nextPos, 0.05f ));

@@ -41,7 +41,20 @@ public class UnitShikakeSoroban5x3 : MonoBehaviour
 			m_Obj1[i] = controller.transform.Find(m_ObjKyotsuPass + m_Obj1Pass[i]).gameObject;
 			m_Obj2[i] = controller.transform.Find(m_ObjKyotsuPass + m_Obj2Pass[i]).gameObject;
 			m_Obj3[i] = controller.transform.Find(m_ObjKyotsuPass + m_Obj3Pass[i]).gameObject;
+
+			//今の数にコマを合わせる
+			SetKomaPos(0, i, m_Obj1[i]);
+			SetKomaPos(1, i, m_Obj2[i]);
+			SetKomaPos(2, i, m_Obj3[i]);
 		}
+	}
+
+	//数より前のコマは後ろの位置、残りは前の位置に置く
+	private void SetKomaPos(int _buttonNo, int _komaNo, GameObject _obj)
+	{
+		Vector3 pos = _obj.transform.localPosition;
+		pos.y = (_komaNo < ApplicationController.shikakeSoroban5x3Pass[_buttonNo]) ? m_KomaAtoPos[_komaNo] : m_KomaMaePos[_komaNo];
+		_obj.transform.localPosition = pos;
 	}
 
 	//謎の移動終了

@@ -74,7 +74,7 @@ public class AdsTests : GameTest
 		InOrder(launch, "BannerView  LoadAd failed", "InterstitialAd  LoadAd failed", "RewardBasedVideoAd  LoadAd failed");
 
 		Assert.DoesNotContain("LoadAd", Out(() => HostLoop.Run(59.5f, 0.5f)));
-		InOrder(Out(() => HostLoop.Run(1f, 0.5f)), "BannerView  LoadAd failed", "InterstitialAd  Destroy",
+		InOrder(Out(() => HostLoop.Run(1f, 0.5f)), "BannerView  Destroy", "BannerView  LoadAd failed", "InterstitialAd  Destroy",
 			"InterstitialAd  LoadAd failed", "RewardBasedVideoAd  LoadAd failed");
 	}
 

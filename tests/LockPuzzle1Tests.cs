@@ -272,13 +272,14 @@ public class LockPuzzle1Tests : GameTest
 	[Fact]
 	public void J41_UnitShikakeSoroban5x3_MovesBeadsByColumnAndOpensOnItsCounts()
 	{
-		var p = Puzzle<UnitShikakeSoroban5x3>("m_Ango", new[] { 2, 0, 1 }, "m_KomaMaePos", new[] { -1f, -1f, -1f, -1f, -1f },
+		ApplicationController.shikakeSoroban5x3Pass[1] = 2;	// the second column's count, kept while the room reopens
+		var p = Puzzle<UnitShikakeSoroban5x3>("m_Ango", new[] { 2, 2, 1 }, "m_KomaMaePos", new[] { -1f, -1f, -1f, -1f, -1f },
 			"m_KomaAtoPos", new[] { 1f, 2f, 3f, 4f, 5f });
 		Press(p, "OnButton1", 2);
 		Press(p, "OnButton3", 5);
 		AssertLocked(p);
 		Press(p, "OnButton3", 2);	// 5 wraps to 0, every bead back, then 1
-		Assert.Equal(new[] { 1f, 2f, 0f, 1f, -1f, -1f }, new[] { 1, 2, 3, 11, 12, 15 }.Select(i => Piece(i).localPosition.y));
+		Assert.Equal(new[] { 1f, 2f, -1f, 1f, 2f, -1f, 1f, -1f, -1f }, new[] { 1, 2, 3, 6, 7, 8, 11, 12, 15 }.Select(i => Piece(i).localPosition.y));
 		AssertUnlocked(p);
 	}
 

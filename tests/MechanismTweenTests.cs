@@ -34,10 +34,12 @@ public class MechanismTweenTests : GameTest
 			"m_OnOpenEvent", onOpenEvent, "m_EventNo", 40).transform;
 	}
 
-	// A door frame tagged Hiraki1 with two doors at 10 and -10 degrees, opening to 100 and -80.
+	// A door frame tagged Hiraki1, turned 30 degrees in the room, with two doors at 10 and -10
+	// degrees, opening to 100 and -80.
 	static Transform[] Doors(bool twin, bool onOpenEvent = false)
 	{
 		GameObject go = Build.Obj("hiraki", null, "Hiraki1");
+		go.transform.localRotation = Quaternion.Euler(0f, 30f, 0f);
 		GameObject door1 = Build.Obj("door1", go), door2 = Build.Obj("door2", go);
 		door1.transform.localRotation = Quaternion.Euler(0f, 10f, 0f);
 		door2.transform.localRotation = Quaternion.Euler(0f, -10f, 0f);

@@ -132,16 +132,20 @@ public class RoomMechanismTests : GameTest
 		for (int i = 0; i < 5; i++) marbles[i].transform.localPosition = new Vector3(0f, 0f, z[i]);
 		r.Rc.SendMessage("SetActiveMarbleCheckPoint");
 
-		int[] arrival = { 4, 0, 3, 1, 2 };
-		for (int i = 0; i < 5; i++)
+		// Shiro bounces out and back in before all five have come; Aka does so after them.
+		foreach (GameObject m in marbles) m.AddComponent<Collider>();
+		int[] arrival = { 4, 0, 0, 3, 1, 2 };
+		foreach (int a in arrival)
 		{
 			Assert.False(AC.eventInfo[53]);
-			point.SendMessage("OnTriggerEnter", marbles[arrival[i]].AddComponent<Collider>());
+			point.SendMessage("OnTriggerEnter", marbles[a].GetComponent<Collider>());
 		}
 		int[] order = { 1, 2, 3, 0, 4 };
 		Assert.Equal(order, AC.potAngo);
-		Assert.Equal("12304", PlayerPrefs.GetString("PotAngo"));
 		Assert.StartsWith(new string('0', 53) + "1", PlayerPrefs.GetString("EventInfo"));
+		point.SendMessage("OnTriggerEnter", marbles[4].GetComponent<Collider>());
+		Assert.Equal(order, AC.potAngo);
+		Assert.Equal("12304", PlayerPrefs.GetString("PotAngo"));
 
 		AC.eventInfo[53] = false;
 		System.Array.Clear(AC.potAngo, 0, 5);
@@ -225,7 +229,10 @@ public class RoomMechanismTests : GameTest
 	public void J67_KaitenController_TurnsAboutItsGridByItsAngleThenCallsBackOnce_SetInitProcPutsItBack()
 	{
 		TitleScene.Build();
-		GameObject grid = Build.Obj("grid"), piece = Build.Obj("piece");
+		// Both sit in a room placed away from the world's origin.
+		GameObject room = Build.Obj("room");
+		room.transform.localPosition = new Vector3(0f, 0f, 5f);
+		GameObject grid = Build.Obj("grid", room), piece = Build.Obj("piece", room);
 		grid.transform.localPosition = new Vector3(1f, 0f, 0f);
 		piece.transform.localPosition = new Vector3(2f, 0f, 0f);
 		KaitenController k = Build.Add<KaitenController>(piece, "m_KaitenGridObj", grid, "Type", KaitenController.m_OpenDirection.up,
