@@ -76,9 +76,10 @@ public class AdmobBanner : MonoBehaviour {
 
     // Destroy Admob banner
 	public void DestroyAdmobBanner() {
-		// bannerView stays null until the first RequestBanner call.
+		// bannerView is null before the first RequestBanner call and after a destroy.
 		if (bannerView != null) {
             bannerView.Destroy ();
+            bannerView = null;
 		}
 	}
 	
