@@ -48,77 +48,75 @@ public class TitleScene
 
 	void Create(int setVersionNo)
 	{
-		TitleScene s = this;
-
 		GameObject camObj = Tagged("Main Camera", "MainCamera");
-		s.camera = camObj.AddComponent<Camera>();
+		camera = camObj.AddComponent<Camera>();
 
 		GameObject canvas = new GameObject("Canvas");
 
 		// UI: title, game and clear groups, and the buttons InitUI places for each aspect.
 		GameObject uiObj = Tagged("UIController", "UIController");
-		s.titleUI = Child(canvas, "TitleUI");
-		s.titleUI.SetActive(false);	// hidden until UIController.DispTitle shows it
-		s.gameUI = Child(canvas, "GameUI");
-		s.clearUI = Child(canvas, "ClearUI");
-		GameObject titleObj = Child(s.titleUI, "Title");
-		s.titleJPN = Child(titleObj, "TitleJPN");
-		s.titleENG = Child(titleObj, "TitleENG");
-		GameObject titleButtons = Child(s.titleUI, "TitleButton");
-		s.startButton = Child(titleButtons, "StartButton");
-		s.loadButton = Child(titleButtons, "LoadButton");
-		s.moveButton = Child(titleButtons, "MoveButton");
+		titleUI = Child(canvas, "TitleUI");
+		titleUI.SetActive(false);	// hidden until UIController.DispTitle shows it
+		gameUI = Child(canvas, "GameUI");
+		clearUI = Child(canvas, "ClearUI");
+		GameObject titleObj = Child(titleUI, "Title");
+		titleJPN = Child(titleObj, "TitleJPN");
+		titleENG = Child(titleObj, "TitleENG");
+		GameObject titleButtons = Child(titleUI, "TitleButton");
+		startButton = Child(titleButtons, "StartButton");
+		loadButton = Child(titleButtons, "LoadButton");
+		moveButton = Child(titleButtons, "MoveButton");
 		TitleButtonObj titleButtonObj = titleButtons.AddComponent<TitleButtonObj>();
-		titleButtonObj.m_StartButtonObj = s.startButton;
-		titleButtonObj.m_LoadButtonObj = s.loadButton;
-		titleButtonObj.m_MoveButtonObj = s.moveButton;
-		TitleUIObj titleUIObj = s.titleUI.AddComponent<TitleUIObj>();
-		HostLoop.SetField(titleUIObj, "m_TitleJPNObj", s.titleJPN);
-		HostLoop.SetField(titleUIObj, "m_TitleENGObj", s.titleENG);
-		HostLoop.SetField(titleUIObj, "m_StartButtonTextJPNObj", Child(s.startButton, "TextJPN"));
-		HostLoop.SetField(titleUIObj, "m_StartButtonTextENGObj", Child(s.startButton, "TextENG"));
-		HostLoop.SetField(titleUIObj, "m_LoadButtonTextJPNObj", Child(s.loadButton, "TextJPN"));
-		HostLoop.SetField(titleUIObj, "m_LoadButtonTextENGObj", Child(s.loadButton, "TextENG"));
+		titleButtonObj.m_StartButtonObj = startButton;
+		titleButtonObj.m_LoadButtonObj = loadButton;
+		titleButtonObj.m_MoveButtonObj = moveButton;
+		TitleUIObj titleUIObj = titleUI.AddComponent<TitleUIObj>();
+		HostLoop.SetField(titleUIObj, "m_TitleJPNObj", titleJPN);
+		HostLoop.SetField(titleUIObj, "m_TitleENGObj", titleENG);
+		HostLoop.SetField(titleUIObj, "m_StartButtonTextJPNObj", Child(startButton, "TextJPN"));
+		HostLoop.SetField(titleUIObj, "m_StartButtonTextENGObj", Child(startButton, "TextENG"));
+		HostLoop.SetField(titleUIObj, "m_LoadButtonTextJPNObj", Child(loadButton, "TextJPN"));
+		HostLoop.SetField(titleUIObj, "m_LoadButtonTextENGObj", Child(loadButton, "TextENG"));
 
-		s.canvasParent = (RectTransform)Child(canvas, "CanvasParent").transform;
-		s.itemCanvasParent = (RectTransform)Child(canvas, "ItemCanvasParent").transform;
-		s.ui = uiObj.AddComponent<UIController>();
-		HostLoop.SetField(s.ui, "m_TitleUIObj", s.titleUI);
-		HostLoop.SetField(s.ui, "m_GameObj", s.gameUI);
-		HostLoop.SetField(s.ui, "m_ClearObj", s.clearUI);
-		HostLoop.SetField(s.ui, "m_TitleObj", titleObj);
-		HostLoop.SetField(s.ui, "m_TitleButtonObj", titleButtons);
-		HostLoop.SetField(s.ui, "canvasParent", s.canvasParent);
-		HostLoop.SetField(s.ui, "itemCanvasParent", s.itemCanvasParent);
+		canvasParent = (RectTransform)Child(canvas, "CanvasParent").transform;
+		itemCanvasParent = (RectTransform)Child(canvas, "ItemCanvasParent").transform;
+		ui = uiObj.AddComponent<UIController>();
+		HostLoop.SetField(ui, "m_TitleUIObj", titleUI);
+		HostLoop.SetField(ui, "m_GameObj", gameUI);
+		HostLoop.SetField(ui, "m_ClearObj", clearUI);
+		HostLoop.SetField(ui, "m_TitleObj", titleObj);
+		HostLoop.SetField(ui, "m_TitleButtonObj", titleButtons);
+		HostLoop.SetField(ui, "canvasParent", canvasParent);
+		HostLoop.SetField(ui, "itemCanvasParent", itemCanvasParent);
 		foreach (string field in new[] { "m_GameButtonGroupObj", "m_MenuButtonGroupObj", "m_LockImageObj", "m_TitleMenuButtonObj",
 			"m_MyAdsBannerButtonObj", "m_TitleBrarodexBannerButtonObj", "m_MenuObj", "m_MoveButtonObj", "m_ItemObj",
 			"m_ClearMyAdsBannerButtonObj", "m_ClearButtonObj", "m_BrarodexBannerButtonObj", "m_MenuButtonObj",
 			"m_MusicButtonObj", "m_HintButtonObj" })
-			HostLoop.SetField(s.ui, field, Child(canvas, field.Substring(2)));
+			HostLoop.SetField(ui, field, Child(canvas, field.Substring(2)));
 
 		// The wall of screens with its three move buttons.
 		GameObject wallCanvas = Child(canvas, "PanelWallCanvas");
-		HostLoop.SetField(s.ui, "m_PanelWallCanvasObj", wallCanvas);
-		s.panelWallCanvasParent = (RectTransform)Child(wallCanvas, "PanelWallCanvasParent").transform;
+		HostLoop.SetField(ui, "m_PanelWallCanvasObj", wallCanvas);
+		panelWallCanvasParent = (RectTransform)Child(wallCanvas, "PanelWallCanvasParent").transform;
 		GameObject wallObj = Tagged("PanelWall", "PanelWall");
-		s.panelWall = wallObj.AddComponent<PanelWall>();
-		HostLoop.SetField(s.panelWall, "m_PanelWallCanvasParent", s.panelWallCanvasParent);
-		HostLoop.SetField(s.panelWall, "m_LeftButtonObj", Child(wallCanvas, "LeftButton"));
-		HostLoop.SetField(s.panelWall, "m_RightButtonObj", Child(wallCanvas, "RightButton"));
-		HostLoop.SetField(s.panelWall, "m_BackButtonObj", Child(wallCanvas, "BackButton"));
+		panelWall = wallObj.AddComponent<PanelWall>();
+		HostLoop.SetField(panelWall, "m_PanelWallCanvasParent", panelWallCanvasParent);
+		HostLoop.SetField(panelWall, "m_LeftButtonObj", Child(wallCanvas, "LeftButton"));
+		HostLoop.SetField(panelWall, "m_RightButtonObj", Child(wallCanvas, "RightButton"));
+		HostLoop.SetField(panelWall, "m_BackButtonObj", Child(wallCanvas, "BackButton"));
 
 		GameObject gameObj = Tagged("GameController", "GameController");
-		s.gameplay = gameObj.AddComponent<GameplayController>();
-		HostLoop.SetField(s.gameplay, "m_AudioSource", gameObj.AddComponent<AudioSource>());
+		gameplay = gameObj.AddComponent<GameplayController>();
+		HostLoop.SetField(gameplay, "m_AudioSource", gameObj.AddComponent<AudioSource>());
 
 		GameObject audioObj = Tagged("AudioMixerController", "AudioMixerController");
-		s.audioMixerController = audioObj.AddComponent<AudioMixerController>();
-		s.mixer = new AudioMixer { name = "MasterMixer" };
-		HostLoop.SetField(s.audioMixerController, "m_MasterMixer", s.mixer);
-		HostLoop.SetField(s.audioMixerController, "m_AudioSource", audioObj.AddComponent<AudioSource>());
+		audioMixerController = audioObj.AddComponent<AudioMixerController>();
+		mixer = new AudioMixer { name = "MasterMixer" };
+		HostLoop.SetField(audioMixerController, "m_MasterMixer", mixer);
+		HostLoop.SetField(audioMixerController, "m_AudioSource", audioObj.AddComponent<AudioSource>());
 
 		GameObject adObj = Tagged("AdController", "AdController");
-		s.ad = adObj.AddComponent<AdController>();
+		ad = adObj.AddComponent<AdController>();
 		adObj.AddComponent<AdmobBanner>();
 		adObj.AddComponent<AdmobInterstitial>();
 		adObj.AddComponent<AdmobRewardedVideo>();
@@ -128,13 +126,13 @@ public class TitleScene
 		GameObject appObj = Tagged("ApplicationController", "ApplicationController");
 		GameObject fadeObj = Child(canvas, "FadeObj");
 		GameObject debugObj = Child(canvas, "DebugObj");
-		s.app = appObj.AddComponent<ApplicationController>();
-		HostLoop.SetField(s.app, "setVersionNo", setVersionNo);
-		HostLoop.SetField(s.app, "m_FadeImage", Child(fadeObj, "FadeImage").AddComponent<Image>());
-		HostLoop.SetField(s.app, "m_FlashImage", Child(fadeObj, "FlashImage").AddComponent<Image>());
-		HostLoop.SetField(s.app, "m_DebugObj", debugObj);
-		HostLoop.SetField(s.app, "m_DebugFPSText", Child(debugObj, "FPSText").AddComponent<Text>());
-		HostLoop.SetField(s.app, "m_DebugScreenText", Child(debugObj, "ScreenText").AddComponent<Text>());
+		app = appObj.AddComponent<ApplicationController>();
+		HostLoop.SetField(app, "setVersionNo", setVersionNo);
+		HostLoop.SetField(app, "m_FadeImage", Child(fadeObj, "FadeImage").AddComponent<Image>());
+		HostLoop.SetField(app, "m_FlashImage", Child(fadeObj, "FlashImage").AddComponent<Image>());
+		HostLoop.SetField(app, "m_DebugObj", debugObj);
+		HostLoop.SetField(app, "m_DebugFPSText", Child(debugObj, "FPSText").AddComponent<Text>());
+		HostLoop.SetField(app, "m_DebugScreenText", Child(debugObj, "ScreenText").AddComponent<Text>());
 	}
 
 	/// <summary>What the title shows: Start or Continue.</summary>

@@ -43,7 +43,7 @@ public class AdsTests : GameTest
 	[Theory]
 	[InlineData(2280, "X=30 Y=50 IsIOSEasyPosition=False")]
 	[InlineData(1920, "X=0 Y=0 IsIOSEasyPosition=True")]
-	public void J28_AdController_KeepsEveryAdLoadedAndBringsTheBannersBack(int height, string adgPlace)
+	public void AdController_KeepsEveryAdLoadedAndBringsTheBannersBack(int height, string adgPlace)
 	{
 		Screen.SetResolution(1080, height, true);
 		string launch = Launch();
@@ -68,7 +68,7 @@ public class AdsTests : GameTest
 	}
 
 	[Fact]
-	public void J28_AdController_AFailedLoadIsRequestedAgainAfterSixtySecondsAndNotBefore()
+	public void AdController_AFailedLoadIsRequestedAgainAfterSixtySecondsAndNotBefore()
 	{
 		string launch = Launch(typeof(AdmobBanner), typeof(AdmobInterstitial), typeof(AdmobRewardedVideo));
 		InOrder(launch, "BannerView  LoadAd failed", "InterstitialAd  LoadAd failed", "RewardBasedVideoAd  LoadAd failed");
@@ -79,7 +79,7 @@ public class AdsTests : GameTest
 	}
 
 	[Fact]
-	public void J07_MenuBoard_GoToTitleShowsTheInterstitialThenTheTitle()
+	public void MenuBoard_GoToTitleShowsTheInterstitialThenTheTitle()
 	{
 		Launch();
 		scene.titleUI.SetActive(false);
@@ -100,7 +100,7 @@ public class AdsTests : GameTest
 	[Theory]
 	[InlineData(false)]	// release build, no interstitial loaded
 	[InlineData(true)]	// debug build
-	public void J07_MenuBoard_GoToTitleWithNoAdShown(bool debug)
+	public void MenuBoard_GoToTitleWithNoAdShown(bool debug)
 	{
 		Debug.isDebugBuild = debug;
 		Launch(debug ? new Type[0] : new[] { typeof(AdmobInterstitial) });
@@ -117,7 +117,7 @@ public class AdsTests : GameTest
 	}
 
 	[Fact]
-	public void J29_MyAdsBannerButton_OpensThePageOfEveryFlagSetInOrder()
+	public void MyAdsBannerButton_OpensThePageOfEveryFlagSetInOrder()
 	{
 		MyAdsBannerButton some = Build.Add<MyAdsBannerButton>(Build.Obj("MyAdsBanner"), "m_onDango", true, "m_onCoffee", true, "m_onSnow", true);
 		MyAdsBannerButton none = Build.Add<MyAdsBannerButton>(Build.Obj("MyAdsBanner"));
@@ -130,7 +130,7 @@ public class AdsTests : GameTest
 	}
 
 	[Fact]
-	public void J29_BrarodexButton_OpensTheDeveloperPageOncePerTapAfterThePunch()
+	public void BrarodexButton_OpensTheDeveloperPageOncePerTapAfterThePunch()
 	{
 		Launch();
 		GameObject go = Build.Obj("BrarodexButton");
@@ -145,7 +145,7 @@ public class AdsTests : GameTest
 	[Theory]
 	[InlineData(true)]	// the download ends first (it fails: no network here)
 	[InlineData(false)]	// 3 s of frames pass first
-	public void J29_BrarodexBannerButton_ShowsAndOpensOnlyWhenTheDownloadEndsOrAfterThreeSeconds(bool downloadEnds)
+	public void BrarodexBannerButton_ShowsAndOpensOnlyWhenTheDownloadEndsOrAfterThreeSeconds(bool downloadEnds)
 	{
 		GameObject go = Build.Obj("BrarodexBanner");
 		RawImage image = go.AddComponent<RawImage>();
@@ -164,7 +164,7 @@ public class AdsTests : GameTest
 	}
 
 	[Fact]
-	public void J30_PrivacyPolicyAndBGMCreditLinks_OpenTheirPages()
+	public void PrivacyPolicyAndBGMCreditLinks_OpenTheirPages()
 	{
 		Launch();
 		PrivacyPolicyButton privacy = Build.Add<PrivacyPolicyButton>(Build.Obj("PrivacyPolicyButton"));

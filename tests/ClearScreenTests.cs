@@ -29,7 +29,7 @@ public class ClearScreenTests : GameTest
 	[InlineData(1536, 2048, 11, 914f, 1140f, 0f, 90f)]	// 3:4, Arabic: no top and bottom bands
 	[InlineData(1080, 2280, 0, 698f, 873f, 200f, 99.7f)]	// 9:19
 	[InlineData(1080, 2160, 0, 640f, 800f, 150f, 96.5f)]	// 1:2 (as 9:16)
-	public void J72_OpenTobira_TheDoorOpensOntoTheFlashAndTheClearScreenSizedForTheAspect(int w, int h, int language,
+	public void OpenTobira_TheDoorOpensOntoTheFlashAndTheClearScreenSizedForTheAspect(int w, int h, int language,
 		float clearW, float clearH, float band, float fov)
 	{
 		Screen.SetResolution(w, h, true);
@@ -71,7 +71,7 @@ public class ClearScreenTests : GameTest
 	[Theory]
 	[InlineData(false)]	// release: through the interstitial
 	[InlineData(true)]	// debug: at once
-	public void J73_ClearButtonObj_TitleButtonGoesBackToTheTitleAndBlocksTheReviewButton(bool debug)
+	public void ClearButtonObj_TitleButtonGoesBackToTheTitleAndBlocksTheReviewButton(bool debug)
 	{
 		Debug.isDebugBuild = debug;
 		ClearButtonObj buttons = Load();
@@ -87,7 +87,7 @@ public class ClearScreenTests : GameTest
 	}
 
 	[Fact]
-	public void J73_ClearButtonObj_ReviewButtonOpensTheStorePageOncePerPunch()
+	public void ClearButtonObj_ReviewButtonOpensTheStorePageOncePerPunch()
 	{
 		ClearButtonObj buttons = Load();
 		r.Scene.ui.SendMessage("DispGameClearUI");
@@ -100,7 +100,7 @@ public class ClearScreenTests : GameTest
 	[Theory]
 	[InlineData(RuntimePlatform.IPhonePlayer, "RequestStoreReview: the in-app review prompt")]
 	[InlineData(RuntimePlatform.Android, "OpenURL: https://play.google.com/store/apps/details?id=com.example.app")]
-	public void J73_ReviewManager_AsksForTheReviewFourSecondsAfterTheClearScreenShows(RuntimePlatform platform, string asked)
+	public void ReviewManager_AsksForTheReviewFourSecondsAfterTheClearScreenShows(RuntimePlatform platform, string asked)
 	{
 		Application.platform = platform;
 		Load();
@@ -114,7 +114,7 @@ public class ClearScreenTests : GameTest
 	[Theory]
 	[InlineData(1, "脱出ゲーム 開店！焼きたてパン屋さん" + Links + " #脱出ゲーム\" image=shareImage")]
 	[InlineData(12, "Escape Game : Opening day of a fresh baker’s" + Links + "\"")]	// unlisted: English, no image
-	public void J74_ShareButton_ATapSharesTheMessageForTheLanguageAndTheImageWhenOneLoaded(int language, string shared)
+	public void ShareButton_ATapSharesTheMessageForTheLanguageAndTheImageWhenOneLoaded(int language, string shared)
 	{
 		if (language == 1) HostLoop.Register("Share/shareImage", new Texture2D(1, 1) { name = "shareImage" });
 		Room.Load();
@@ -134,7 +134,7 @@ public class ClearScreenTests : GameTest
 	[Theory]
 	[InlineData(true, "11111111")]
 	[InlineData(false, "009900000")]	// nothing saved: the progress starts afresh
-	public void J75_DebugSaveAndLoadButtons_CopyTheProgressToTheSaveKeysAndBackThenShowTheTitle(bool saved, string loaded)
+	public void DebugSaveAndLoadButtons_CopyTheProgressToTheSaveKeysAndBackThenShowTheTitle(bool saved, string loaded)
 	{
 		r = Room.Load();
 		r.Scene.titleUI.SetActive(false);
@@ -158,7 +158,7 @@ public class ClearScreenTests : GameTest
 	[InlineData("OnDebugTitleButton", true)]
 	[InlineData("OnDebugShareButton", true)]
 	[InlineData("OnDebugScreenShotButton", false)]
-	public void J75_MenuBoard_DebugToolsHideTheOverlayAndTheTitleButtonsForFiveSeconds(string tool, bool title)
+	public void MenuBoard_DebugToolsHideTheOverlayAndTheTitleButtonsForFiveSeconds(string tool, bool title)
 	{
 		Debug.isDebugBuild = true;
 		r = Room.Load();

@@ -1,5 +1,5 @@
 /*
- * J16 and J77: the screens that spawn effects from the "Effect" pool, and the helper scripts on
+ * The screens that spawn effects from the "Effect" pool, and the helper scripts on
  * effect prefabs. The pool is set up as in the scene, with its prefabs built as assets.
  */
 using System;
@@ -34,7 +34,7 @@ public class EffectPoolTests : GameTest
 	[InlineData(250, false, "EFF_nagareboshi", 1, 11.6f)]
 	[InlineData(451, false, "EFF_tea_steam", 2, 2.57555f)]
 	[InlineData(453, false, "EFF_tea_steam", 2, 2.57555f)]
-	public void J16_EffectScreens_SpawnTheirEffectsAndReturnThemWhenTheScreenIsLeft(int screenNo, bool event35, string effect, int count, float x)
+	public void EffectScreens_SpawnTheirEffectsAndReturnThemWhenTheScreenIsLeft(int screenNo, bool event35, string effect, int count, float x)
 	{
 		TitleScene scene = TitleScene.Build();
 		HostLoop.Step();	// the title's start clears the wall
@@ -64,7 +64,7 @@ public class EffectPoolTests : GameTest
 	}
 
 	[Fact]
-	public void J77_FX_TimeDespawn_ReturnsTheEffectToThePoolAfterItsTimeOnEverySpawn()
+	public void FX_TimeDespawn_ReturnsTheEffectToThePoolAfterItsTimeOnEverySpawn()
 	{
 		GameObject prefab = HostLoop.NewPrefab("Effect/EFF_mameHiku");
 		prefab.AddComponent<FX_TimeDespawn>().m_DespawnTime = 2f;
@@ -81,7 +81,7 @@ public class EffectPoolTests : GameTest
 	}
 
 	[Fact]
-	public void J77_FX_AutoDespawn_ReturnsTheEffectOnceItsParticlesAreDone()
+	public void FX_AutoDespawn_ReturnsTheEffectOnceItsParticlesAreDone()
 	{
 		GameObject prefab = HostLoop.NewPrefab("Effect/EFF_oyu_sosogu");
 		Particles(prefab);
@@ -98,7 +98,7 @@ public class EffectPoolTests : GameTest
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
-	public void J77_CFX_AutoDestructShuriken_DeactivatesOrDestroysOnceItsParticlesAreDone(bool onlyDeactivate)
+	public void CFX_AutoDestructShuriken_DeactivatesOrDestroysOnceItsParticlesAreDone(bool onlyDeactivate)
 	{
 		GameObject fx = Build.Obj("fx");
 		Particles(fx);
@@ -113,7 +113,7 @@ public class EffectPoolTests : GameTest
 	}
 
 	[Fact]
-	public void J77_CFX_AutodestructWhenNoChildren_GoesOnceItsLastChildIsGone()
+	public void CFX_AutodestructWhenNoChildren_GoesOnceItsLastChildIsGone()
 	{
 		GameObject fx = Build.Obj("fx");
 		GameObject child = Build.Obj("child", fx);
@@ -127,7 +127,7 @@ public class EffectPoolTests : GameTest
 	}
 
 	[Fact]
-	public void J77_CFX_AutoRotate_TurnsByItsSpeedPerSecond()
+	public void CFX_AutoRotate_TurnsByItsSpeedPerSecond()
 	{
 		Transform a = Build.Obj("a").transform, b = Build.Obj("b").transform;
 		a.gameObject.AddComponent<CFX_AutoRotate>().rotation = new Vector3(0f, 0f, 90f);
@@ -139,7 +139,7 @@ public class EffectPoolTests : GameTest
 	}
 
 	[Fact]
-	public void J77_CFX_ShurikenThreadFix_RestartsTheParticlesAFrameAfterItIsEnabled()
+	public void CFX_ShurikenThreadFix_RestartsTheParticlesAFrameAfterItIsEnabled()
 	{
 		GameObject fx = Build.Obj("fx");
 		ParticleSystem ps = Particles(Build.Obj("ps", fx));

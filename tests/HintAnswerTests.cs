@@ -1,5 +1,5 @@
 /*
- * Hints and answers (J24-J27) in the shared room (tests/RoomFixture.cs): UIController's watch-ads,
+ * Hints and answers in the shared room (tests/RoomFixture.cs): UIController's watch-ads,
  * error, hint and answer board prefabs, one screen on the PanelWall, and hint/answer page prefabs
  * registered at Hint/HintN and Answer/AnswerN with the buttons, item background and pages HintBase
  * looks up. The staging pages act on the room objects at their paths.
@@ -138,7 +138,7 @@ public class HintAnswerTests : GameTest
 	}
 
 	[Fact]
-	public void J24_HintButton_WatchAdsBoardPlaysTheVideoAndTheRewardOpensTheHintOfTheFirstUnsolvedFlag()
+	public void HintButton_WatchAdsBoardPlaysTheVideoAndTheRewardOpensTheHintOfTheFirstUnsolvedFlag()
 	{
 		hintBoard.gameObject.AddComponent<MusicProbe>();
 		AC.eventInfo[10] = true;
@@ -163,7 +163,7 @@ public class HintAnswerTests : GameTest
 	[InlineData("moving", "")]
 	[InlineData("debug build", "HintBoard(Clone)")]
 	[InlineData("no video", "ErrorMovieAdBoard(Clone)")]
-	public void J24_HintButton_IgnoredWhileMovingAtOnceInADebugBuildAndTheErrorBoardWithNoVideo(string when, string shown)
+	public void HintButton_IgnoredWhileMovingAtOnceInADebugBuildAndTheErrorBoardWithNoVideo(string when, string shown)
 	{
 		AC.onMoveLock = when == "moving";
 		Debug.isDebugBuild = when == "debug build";
@@ -183,7 +183,7 @@ public class HintAnswerTests : GameTest
 	[InlineData(0, 0, 0)]	// escaped
 	[InlineData(76, 3, 95)]	// the balance with its three coins
 	[InlineData(76, 2, 10)]
-	public void J24_HintBoard_ShowsHint0AfterTheEscapeAndHint95AtTheBalance(int solved, int coins, int hint)
+	public void HintBoard_ShowsHint0AfterTheEscapeAndHint95AtTheBalance(int solved, int coins, int hint)
 	{
 		AC.eventInfo[solved] = true;
 		AC.tenbinCoinCount = coins;
@@ -194,7 +194,7 @@ public class HintAnswerTests : GameTest
 	}
 
 	[Fact]
-	public void J25_HintBase_PagesSetCameraButtonsBackgroundDrawerAndEventAndCloseRestoresAll()
+	public void HintBase_PagesSetCameraButtonsBackgroundDrawerAndEventAndCloseRestoresAll()
 	{
 		Transform drawer = Build.Add<HikidashiController>(Build.Obj("Drawer", null, "Hikidashi1"), "m_MoveDistance", 0.5f).transform;
 		GameObject prefab = Page("Hint/Hint10", typeof(HintBase), 3, "m_OnAnswer", true, "m_OnEvent", true, "m_EventNo", 20, "m_SaveEventPageNo", 3,
@@ -226,7 +226,7 @@ public class HintAnswerTests : GameTest
 	[Theory]
 	[InlineData(0, 1)]
 	[InlineData(100, 2)]
-	public void J25_HintBase_StartsOnItsStartPageOnlyOnItsScreen(int nowScreen, int first)
+	public void HintBase_StartsOnItsStartPageOnlyOnItsScreen(int nowScreen, int first)
 	{
 		AC.nowScreenNo = nowScreen;
 		Page("Hint/Hint10", typeof(HintBase), 2, "m_HintScreenNo", 100, "m_StartPageNo", 2);
@@ -241,7 +241,7 @@ public class HintAnswerTests : GameTest
 	[InlineData(typeof(Hint92), 8, "stand 0 switch False lights 0101 shoji 0.00")]
 	[InlineData(typeof(Hint58), 1, "lever -1.38 pic 180")]
 	[InlineData(typeof(Answer54), 1, "pots 0.60,-0.62,-0.31,-0.01,0.30")]
-	public void J26_StagingPages_SetTheRoomOnTheirPageAndCloseGivesItBack(Type type, int page, string staged)
+	public void StagingPages_SetTheRoomOnTheirPageAndCloseGivesItBack(Type type, int page, string staged)
 	{
 		BuildRoom();
 		new[] { 1, 2, 3, 4, 0 }.CopyTo(AC.potAngo, 0);
@@ -258,7 +258,7 @@ public class HintAnswerTests : GameTest
 	}
 
 	[Fact]
-	public void J27_HintAnswerButton_RewardClosesTheHintAndOpensTheAnswerOfTheHintShown()
+	public void HintAnswerButton_RewardClosesTheHintAndOpensTheAnswerOfTheHintShown()
 	{
 		BuildRoom();
 		// The hint saves its own flag on its page: the answer still follows the hint shown (10).

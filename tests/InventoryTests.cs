@@ -1,5 +1,5 @@
 /*
- * The inventory (J19-J23) as the game scene joins it: the shared room (tests/RoomFixture.cs) with
+ * The inventory as the game scene joins it: the shared room (tests/RoomFixture.cs) with
  * an ItemCell prefab and one sprite per item ("itemN") on its ItemController, the zoom item and memo
  * board prefabs, and one pick-up object (KEY1) and one placed object (event 40) in the room.
  */
@@ -98,7 +98,7 @@ public class InventoryTests : GameTest
 	void ScreenPrefab(int no) { HostLoop.NewPrefab("Screen/Screen" + no); }
 
 	[Fact]
-	public void J19_GetItemButton_SavesTheItemInTheNextSlotHidesThePickUpAndZooms()
+	public void GetItemButton_SavesTheItemInTheNextSlotHidesThePickUpAndZooms()
 	{
 		Hold(Const.Item.KI_PARTS1);
 
@@ -120,7 +120,7 @@ public class InventoryTests : GameTest
 	[InlineData("useItemNotSelected")]
 	[InlineData("endEventNotSeen")]
 	[InlineData("notGetEventSeen")]
-	public void J19_GetItemButton_DoesNothingWhileAGuardHolds(string guard)
+	public void GetItemButton_DoesNothingWhileAGuardHolds(string guard)
 	{
 		Hold(KEY2);
 		AC.onMoveLock = guard == "moveLock";
@@ -138,7 +138,7 @@ public class InventoryTests : GameTest
 	}
 
 	[Fact]
-	public void J19_GetItemButton_WithItsConditionsMetUsesUpTheSelectedItemSavesTheEventAndSends()
+	public void GetItemButton_WithItsConditionsMetUsesUpTheSelectedItemSavesTheEventAndSends()
 	{
 		Hold(KEY2);
 		Tap(0);
@@ -156,7 +156,7 @@ public class InventoryTests : GameTest
 	}
 
 	[Fact]
-	public void J19_GetItem_Coffee4koFillsFourSlotsWithTheCups()
+	public void GetItem_Coffee4koFillsFourSlotsWithTheCups()
 	{
 		GameObject.FindWithTag("ItemController").SendMessage("GetItem", Const.Item.COFFEE_4KO);
 		HostLoop.Step();
@@ -168,7 +168,7 @@ public class InventoryTests : GameTest
 	}
 
 	[Fact]
-	public void J19_GetItem_CoinsShareOneCellWhoseImageFollowsTheCount()
+	public void GetItem_CoinsShareOneCellWhoseImageFollowsTheCount()
 	{
 		string[] shown = new[] { Const.Item.COIN1, Const.Item.COIN2, Const.Item.COIN3 }.Select(coin =>
 		{
@@ -184,7 +184,7 @@ public class InventoryTests : GameTest
 	}
 
 	[Fact]
-	public void J20_ItemCell_FirstTapSelectsSecondTapZoomsAndClosingReturnsToGet()
+	public void ItemCell_FirstTapSelectsSecondTapZoomsAndClosingReturnsToGet()
 	{
 		Hold(KEY1, KEY2);
 
@@ -211,7 +211,7 @@ public class InventoryTests : GameTest
 	[Theory]
 	[InlineData(true, false)]
 	[InlineData(false, true)]
-	public void J20_ItemCell_IgnoresTapsWhileLocked(bool moveLock, bool timeLineLock)
+	public void ItemCell_IgnoresTapsWhileLocked(bool moveLock, bool timeLineLock)
 	{
 		Hold(KEY1);
 		AC.onMoveLock = moveLock;
@@ -224,7 +224,7 @@ public class InventoryTests : GameTest
 	}
 
 	[Fact]
-	public void J21_ZoomItemBoard_CombinesTheZoomedAndTheSelectedWoodParts()
+	public void ZoomItemBoard_CombinesTheZoomedAndTheSelectedWoodParts()
 	{
 		TapTheZoomed(Const.Item.KI_PARTS1, Const.Item.KI_PARTS2);
 
@@ -235,7 +235,7 @@ public class InventoryTests : GameTest
 	}
 
 	[Fact]
-	public void J21_ZoomItemBoard_OpensTheBookWithTheSelectedKeyAfterItsSound()
+	public void ZoomItemBoard_OpensTheBookWithTheSelectedKeyAfterItsSound()
 	{
 		TapTheZoomed(Const.Item.BOOK, Const.Item.BOOK_KEY);
 		Assert.Equal("item7", Shown());
@@ -255,7 +255,7 @@ public class InventoryTests : GameTest
 	[InlineData(11, 87, 30, "item30", "item30")]	// COFFEE_MAME
 	[InlineData(29, 93, 36, "item36", "item36")]	// MEMO
 	[InlineData(27, 82, 28, "item28,item29", "item29")]	// CAPSULE: the memo inside is picked up
-	public void J21_ZoomItemBoard_OpensAnItemInItsSlot(int item, int eventNo, int opened, string shown, string zoomed)
+	public void ZoomItemBoard_OpensAnItemInItsSlot(int item, int eventNo, int opened, string shown, string zoomed)
 	{
 		TapTheZoomed(item);
 
@@ -267,7 +267,7 @@ public class InventoryTests : GameTest
 	}
 
 	[Fact]
-	public void J22_UseItemButton_UsesTheSelectedItemAndMovesAfterTheDelay()
+	public void UseItemButton_UsesTheSelectedItemAndMovesAfterTheDelay()
 	{
 		Hold(KEY1);
 		Tap(0);
@@ -293,7 +293,7 @@ public class InventoryTests : GameTest
 	[Theory]
 	[InlineData(false, "")]
 	[InlineData(true, "item6")]
-	public void J22_SetItemButton_PlacesTheSelectedItemOrChangesItAndMoves(bool change, string shown)
+	public void SetItemButton_PlacesTheSelectedItemOrChangesItAndMoves(bool change, string shown)
 	{
 		Hold(KEY1);
 		Tap(0);
@@ -316,7 +316,7 @@ public class InventoryTests : GameTest
 	}
 
 	[Fact]
-	public void J22_UseKeyButton_UnlocksWithTheSelectedKeyAndMovesAfterHalfASecond()
+	public void UseKeyButton_UnlocksWithTheSelectedKeyAndMovesAfterHalfASecond()
 	{
 		Hold(KEY1);
 		Tap(0);
@@ -339,7 +339,7 @@ public class InventoryTests : GameTest
 	[InlineData("SetItemButton", 6, 40, null)]
 	[InlineData("SetItemButton", 5, 0, null)]	// no event number: the button is off
 	[InlineData("SetItemButton", 5, 41, null)]	// its event is done: placed once only
-	public void J22_WithoutTheRightItemSelectedNothingIsUsedOrSaved(string button, int selected, int eventNo, string sound)
+	public void WithoutTheRightItemSelectedNothingIsUsedOrSaved(string button, int selected, int eventNo, string sound)
 	{
 		Hold(KEY1, KEY2);
 		Tap(selected - KEY1);
@@ -361,7 +361,7 @@ public class InventoryTests : GameTest
 	}
 
 	[Fact]
-	public void J23_DispMemoButton_ShowsTheMemoBoardSavesItsEventAndCloses()
+	public void DispMemoButton_ShowsTheMemoBoardSavesItsEventAndCloses()
 	{
 		Build.Add<DispMemoButton>(Build.Obj("DispMemoButton")).OnDispMemoButton();
 		HostLoop.Step();
@@ -378,7 +378,7 @@ public class InventoryTests : GameTest
 	}
 
 	[Fact]
-	public void J23_ItemImage_ShowsItsItemAndAutoDispItemImageHidesOnceTheItemIsHeld()
+	public void ItemImage_ShowsItsItemAndAutoDispItemImageHidesOnceTheItemIsHeld()
 	{
 		AC.itemInfo[KEY2] = GET;
 		GameObject image = Build.Obj("ItemImage"), held = Build.Obj("Held"), notHeld = Build.Obj("NotHeld");

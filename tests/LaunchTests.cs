@@ -5,7 +5,7 @@ using Xunit;
 public class LaunchTests : GameTest
 {
 	[Fact]
-	public void J01_Launch_LoadsTheSaveIntoTheStaticsAndShowsContinue()
+	public void Launch_LoadsTheSaveIntoTheStaticsAndShowsContinue()
 	{
 		PlayerPrefs.SetInt("VersionNo", 1);
 		PlayerPrefs.SetInt("Language", Const.Language.JAPANESE);
@@ -42,7 +42,7 @@ public class LaunchTests : GameTest
 	}
 
 	[Fact]
-	public void J01_Launch_WithNoSaveFallsBackToTheDefaultsAndSavesTheVersion()
+	public void Launch_WithNoSaveFallsBackToTheDefaultsAndSavesTheVersion()
 	{
 		Application.systemLanguage = SystemLanguage.French;
 
@@ -66,7 +66,7 @@ public class LaunchTests : GameTest
 	[Theory]
 	[InlineData(2, 5, 5)]
 	[InlineData(7, 5, 7)]
-	public void J01_Launch_RaisesAStoredVersionBelowTheLowestAccepted(int stored, int setVersionNo, int expected)
+	public void Launch_RaisesAStoredVersionBelowTheLowestAccepted(int stored, int setVersionNo, int expected)
 	{
 		PlayerPrefs.SetInt("VersionNo", stored);
 
@@ -82,7 +82,7 @@ public class LaunchTests : GameTest
 	[InlineData(1080, 1920, false, false, false)]
 	[InlineData(1080, 2160, false, false, true)]
 	[InlineData(1080, 2280, false, true, false)]
-	public void J01_Launch_SetsTheAspectFlagOfTheNearestRatio(int width, int height, bool is34, bool is919, bool is12)
+	public void Launch_SetsTheAspectFlagOfTheNearestRatio(int width, int height, bool is34, bool is919, bool is12)
 	{
 		Screen.SetResolution(width, height, true);
 

@@ -1,5 +1,5 @@
 /*
- * J70: drawers, shoji and hinged doors. A SendMessageButton tap sends the open message to the
+ * Drawers, shoji and hinged doors. A SendMessageButton tap sends the open message to the
  * tagged object, its DOTween tween moves it over the frame loop, and the sound is played by the
  * AudioMixerController; SetInitProc and the hint state messages set a pose at once.
  */
@@ -58,7 +58,7 @@ public class MechanismTweenTests : GameTest
 	[Theory]
 	[InlineData(false, "m_OpenHikidashiSound")]
 	[InlineData(true, "m_OpenShojiSound")]
-	public void J70_Hikidashi_TapSlidesItOpenOverTimeAndCloseSlidesItBack(bool shoji, string sound)
+	public void Hikidashi_TapSlidesItOpenOverTimeAndCloseSlidesItBack(bool shoji, string sound)
 	{
 		Transform drawer = shoji ? Drawer<ShojiController>() : Drawer<HikidashiController>();
 
@@ -84,7 +84,7 @@ public class MechanismTweenTests : GameTest
 	[InlineData(true, true, true)]
 	[InlineData(true, false, false)]
 	[InlineData(false, true, false)]
-	public void J70_Hikidashi_SetInitProcOpensOnlyForItsSavedEventAndHintsRestoreThatPose(bool onOpenEvent, bool saved, bool open)
+	public void Hikidashi_SetInitProcOpensOnlyForItsSavedEventAndHintsRestoreThatPose(bool onOpenEvent, bool saved, bool open)
 	{
 		ApplicationController.eventInfo[40] = saved;
 		Transform drawer = Drawer<HikidashiController>(onOpenEvent);
@@ -103,7 +103,7 @@ public class MechanismTweenTests : GameTest
 	[Theory]
 	[InlineData(false)]
 	[InlineData(true)]
-	public void J70_Hiraki_TapSwingsOneOrBothDoorsOpenOverTimeAndCloseSwingsThemBack(bool twin)
+	public void Hiraki_TapSwingsOneOrBothDoorsOpenOverTimeAndCloseSwingsThemBack(bool twin)
 	{
 		Transform[] doors = Doors(twin);
 
@@ -120,7 +120,7 @@ public class MechanismTweenTests : GameTest
 	}
 
 	[Fact]
-	public void J70_Hiraki_SetInitProcOpensForItsSavedEventAndHintsRestoreThatPose()
+	public void Hiraki_SetInitProcOpensForItsSavedEventAndHintsRestoreThatPose()
 	{
 		ApplicationController.eventInfo[40] = true;
 		Transform[] doors = Doors(true, onOpenEvent: true);

@@ -1,5 +1,5 @@
 /*
- * J66-J69 and J71: the room's machines in the shared room fixture. Animation clips and physics are
+ * The room's machines in the shared room fixture. Animation clips and physics are
  * not simulated: where the game passes through an animation event or a trigger, the test calls the
  * handler the engine would call (the robots' grip events, MarbleCheckPoint.OnTriggerEnter).
  */
@@ -53,7 +53,7 @@ public class RoomMechanismTests : GameTest
 	}
 
 	[Fact]
-	public void J66_KidoMarbleMachine_TurnsTheGears_SpawnsARisingRiftEverySecond_AndPansTo733()
+	public void KidoMarbleMachine_TurnsTheGears_SpawnsARisingRiftEverySecond_AndPansTo733()
 	{
 		Room r = Room.Load();
 		Haguruma gear = Gears(r, "ka_marble_haguruma")[0];
@@ -103,7 +103,7 @@ public class RoomMechanismTests : GameTest
 	[Theory]
 	[InlineData(false, 751)]
 	[InlineData(true, 753)]
-	public void J66_MoveMarbleStopPlate_LowersThePlateThenEvent49PicksTheScreen(bool marbleSet, int screen)
+	public void MoveMarbleStopPlate_LowersThePlateThenEvent49PicksTheScreen(bool marbleSet, int screen)
 	{
 		Room r = Room.Load();
 		Room.Screen<ScreenController>(screen);
@@ -117,7 +117,7 @@ public class RoomMechanismTests : GameTest
 	}
 
 	[Fact]
-	public void J66_MarbleCheckPoint_OrdersTheFiveMarblesByZIntoPotAngo_AndCheckPotAngoGivesTheSame()
+	public void MarbleCheckPoint_OrdersTheFiveMarblesByZIntoPotAngo_AndCheckPotAngoGivesTheSame()
 	{
 		Room r = Room.Load();
 		r.Rc.SendMessage("SetRoom");
@@ -162,7 +162,7 @@ public class RoomMechanismTests : GameTest
 	[InlineData(false, false, 700)]
 	[InlineData(false, true, 731)]
 	[InlineData(true, true, 721)]
-	public void J67_MoveHaguruma_TurnsTheGearsItsFlagsAllow_ThenGoesToTheScreenTheyPick(bool gearSet, bool targetDown, int screen)
+	public void MoveHaguruma_TurnsTheGearsItsFlagsAllow_ThenGoesToTheScreenTheyPick(bool gearSet, bool targetDown, int screen)
 	{
 		Room r = Room.Load();
 		Haguruma[] g = Gears(r, "ka_haguruma_chu1", "set_item_haguruma", "ka_haguruma_mato");
@@ -181,7 +181,7 @@ public class RoomMechanismTests : GameTest
 	[Theory]
 	[InlineData(false)]
 	[InlineData(true)]
-	public void J67_SetHaguruma_ShowsTheGear_AndOnlyWithTheMainGearsTurningStartsItAndGoesTo721(bool mainTurning)
+	public void SetHaguruma_ShowsTheGear_AndOnlyWithTheMainGearsTurningStartsItAndGoesTo721(bool mainTurning)
 	{
 		Room r = Room.Load();
 		r.Rc.SendMessage("SetRoom");
@@ -201,7 +201,7 @@ public class RoomMechanismTests : GameTest
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
-	public void J67_MoveMatoHaguruma_DropsTheTarget_ThenTheTurningSho1LeadsTo731_OrTheButtonsReturn(bool mainTurning)
+	public void MoveMatoHaguruma_DropsTheTarget_ThenTheTurningSho1LeadsTo731_OrTheButtonsReturn(bool mainTurning)
 	{
 		Room r = Room.Load();
 		Room.Add<HagurumaSho1>(r[K + "ka_haguruma_sho1"]);
@@ -226,7 +226,7 @@ public class RoomMechanismTests : GameTest
 	}
 
 	[Fact]
-	public void J67_KaitenController_TurnsAboutItsGridByItsAngleThenCallsBackOnce_SetInitProcPutsItBack()
+	public void KaitenController_TurnsAboutItsGridByItsAngleThenCallsBackOnce_SetInitProcPutsItBack()
 	{
 		TitleScene.Build();
 		// Both sit in a room placed away from the world's origin.
@@ -251,7 +251,7 @@ public class RoomMechanismTests : GameTest
 	}
 
 	[Fact]
-	public void J68_CoffeeMachine_LeverRunsTheBeltWhoseStepsDriveTheRobots_ThenTheTableLeverServes()
+	public void CoffeeMachine_LeverRunsTheBeltWhoseStepsDriveTheRobots_ThenTheTableLeverServes()
 	{
 		Room r = Room.Load();
 		GameObject[] cups = Enumerable.Range(1, 4).Select(i => r[K + "ka_conveyor_belt/belt_coffee_cap" + i]).ToArray();
@@ -358,7 +358,7 @@ public class RoomMechanismTests : GameTest
 	}
 
 	[Fact]
-	public void J69_SlidePicLever_TurnsTheTwentyPicturesAndSavesTheLever_GachaJiggles_SetRoomRestores()
+	public void SlidePicLever_TurnsTheTwentyPicturesAndSavesTheLever_GachaJiggles_SetRoomRestores()
 	{
 		Room r = Room.Load();
 		Transform[] pics = Enumerable.Range(1, 20).Select(i => Room.Add<SlidePic>(r["Washitsu/wa_slide_pic/wa_slide_pic" + i]).transform).ToArray();
@@ -403,7 +403,7 @@ public class RoomMechanismTests : GameTest
 	[InlineData("OpenJewelBoxFuta", 18, K + "ka_jewelBox_futa")]
 	[InlineData("TurnAmidaSuji", 26, "Yoshitsu/yo_amida_suji")]
 	[InlineData("OpenKaeruHara", 47, "Washitsu/wa_kaeru_hara")]
-	public void J71_SendMessageButton_RoomHandlerEndsAtThePoseSetObjectRestoresForItsFlag(string message, int eventNo, string path)
+	public void SendMessageButton_RoomHandlerEndsAtThePoseSetObjectRestoresForItsFlag(string message, int eventNo, string path)
 	{
 		Room r = Room.Load();
 		r.Rc.SendMessage("SetRoom");
@@ -424,7 +424,7 @@ public class RoomMechanismTests : GameTest
 	}
 
 	[Fact]
-	public void J71_SendMessageButton_WaitsOutItsInterval_AndSendsNothingOnceItsEventIsDone()
+	public void SendMessageButton_WaitsOutItsInterval_AndSendsNothingOnceItsEventIsDone()
 	{
 		Room r = Room.Load();
 		HostLoop.SetField(r.Scene.audioMixerController, "m_UnlockKeySound", new AudioClip { name = "Unlock" });
@@ -451,7 +451,7 @@ public class RoomMechanismTests : GameTest
 	}
 
 	[Fact]
-	public void J71_SofaCushion_Screen251MovesIt_ModosuSnapsItBackAndReleasesIt()
+	public void SofaCushion_Screen251MovesIt_ModosuSnapsItBackAndReleasesIt()
 	{
 		Room r = Room.Load();
 		Transform cushion = r["Yoshitsu/yo_sofa_cusion_one"].transform;
@@ -468,7 +468,7 @@ public class RoomMechanismTests : GameTest
 	}
 
 	[Fact]
-	public void J71_Screen212_GivesTheBoat_ThenOpensTheBottomLid_ThenGivesTheICCard_AndLeavingClosesTheLid()
+	public void Screen212_GivesTheBoat_ThenOpensTheBottomLid_ThenGivesTheICCard_AndLeavingClosesTheLid()
 	{
 		Room r = Room.Load();
 		Transform lid = Build.Obj("yo_hako_sokoFuta", r["Yoshitsu"]).transform;

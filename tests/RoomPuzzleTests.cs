@@ -1,5 +1,5 @@
 /*
- * J54-J65: the room puzzles with answers of their own, in the shared room (RoomFixture.cs). A puzzle
+ * The room puzzles with answers of their own, in the shared room (RoomFixture.cs). A puzzle
  * unit sits on its screen prefab as a UnitShikake child with its GrpButtonObj, so the screen's
  * MoveEnd reaches it; the screen a puzzle moves to is a plain ScreenController. Each sound clip of the
  * AudioMixerController is named after its field, so Played names the sound played last.
@@ -79,7 +79,7 @@ public class RoomPuzzleTests : GameTest
 	}
 
 	[Fact]
-	public void J54_ShikakeDenatsu_SixButtonsMoveTheGaugesToRedAndBlue10_ThenOkSaves15AndMovesTo706()
+	public void ShikakeDenatsu_SixButtonsMoveTheGaugesToRedAndBlue10_ThenOkSaves15AndMovesTo706()
 	{
 		Room.Add<ShikakeDenatsu>(Unit(705, Enumerable.Range(0, 15).SelectMany(i => new[] { "GrpMemoriRed/Image" + i, "GrpMemoriBlue/Image" + i }).ToArray()));
 		Room.Screen<ScreenController>(706);
@@ -100,7 +100,7 @@ public class RoomPuzzleTests : GameTest
 	}
 
 	[Fact]
-	public void J55_ShikakeFune_FourDialsTurnToTheInspectorAnswer_OkSavesItsEventOnceItsHintIsSeen()
+	public void ShikakeFune_FourDialsTurnToTheInspectorAnswer_OkSavesItsEventOnceItsHintIsSeen()
 	{
 		Room.Add<ShikakeFune>(Unit(210), "m_Tag", "RoomController", "m_Dial1Pass", "Yoshitsu/yo_fune1", "m_Dial2Pass", "Yoshitsu/yo_fune2",
 			"m_Dial3Pass", "Yoshitsu/yo_fune4", "m_Dial4Pass", "Yoshitsu/yo_tanaA", "Type", ShikakeFune.DialAngle.z, "m_EventNo", 20,
@@ -127,7 +127,7 @@ public class RoomPuzzleTests : GameTest
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
-	public void J56_ShikakeKaeru_TheHandsInThePatternSave47AndMoveTo652_OnlyOnceEvent46IsSeen(bool event46)
+	public void ShikakeKaeru_TheHandsInThePatternSave47AndMoveTo652_OnlyOnceEvent46IsSeen(bool event46)
 	{
 		AC.eventInfo[46] = event46;
 		Room.Add<ShikakeKaeru>(Unit(651));
@@ -147,7 +147,7 @@ public class RoomPuzzleTests : GameTest
 	}
 
 	[Fact]
-	public void J57_ShikakePackn_HeadsAndArmsCycle_OkNeeds57AndTheRightPose_Saves58AndMovesTo406()
+	public void ShikakePackn_HeadsAndArmsCycle_OkNeeds57AndTheRightPose_Saves58AndMovesTo406()
 	{
 		Room.Screen<Screen401>(401);
 		Room.Add<ShikakePackn>(Unit(405));
@@ -168,7 +168,7 @@ public class RoomPuzzleTests : GameTest
 	}
 
 	[Fact]
-	public void J58_ShikakePot_SwappingPotsToPotAngoSavesTheEvent_LeavingPutsALiftedPotDown()
+	public void ShikakePot_SwappingPotsToPotAngoSavesTheEvent_LeavingPutsALiftedPotDown()
 	{
 		string[] pots = { "yo_pot_shiro", "yo_pot_cha", "yo_pot_kiro", "yo_pot_ao", "yo_pot_aka" };
 		Func<int, Transform> pot = i => r["Yoshitsu/" + pots[i]].transform;
@@ -191,7 +191,7 @@ public class RoomPuzzleTests : GameTest
 	}
 
 	[Fact]
-	public void J59_ShikakeDoor_2613WithEvents92And93Saves94AndMovesTo674_AWrongCodeBlinksTheDisplay()
+	public void ShikakeDoor_2613WithEvents92And93Saves94AndMovesTo674_AWrongCodeBlinksTheDisplay()
 	{
 		GameObject unit = Unit(673);
 		Text[] texts = Enumerable.Range(1, 4).Select(i => Room.At(unit, "Disp/Text" + i).AddComponent<Text>()).ToArray();
@@ -232,7 +232,7 @@ public class RoomPuzzleTests : GameTest
 	[Theory]
 	[InlineData(2.86f, true)]
 	[InlineData(0.8f, false)]
-	public void J60_ShikakeHammer_TheSwingingStrengthLaunchesTheMarble_AtTheBellItSaves51And52AndMovesTo756(float reachedY, bool rang)
+	public void ShikakeHammer_TheSwingingStrengthLaunchesTheMarble_AtTheBellItSaves51And52AndMovesTo756(float reachedY, bool rang)
 	{
 		HostLoop.GetField<GameObject>(r.Rc, "m_BidamaPrefab").AddComponent<Rigidbody>();
 		r.Rc.SendMessage("SetBidama");
@@ -261,7 +261,7 @@ public class RoomPuzzleTests : GameTest
 	}
 
 	[Fact]
-	public void J61_Screen103_ThreeCoinsOnTheBalanceSave74AndMoveTo104_WithoutACoinOneIsTakenBack()
+	public void Screen103_ThreeCoinsOnTheBalanceSave74AndMoveTo104_WithoutACoinOneIsTakenBack()
 	{
 		Room.Screen<Screen103>(103);
 		Room.Screen<ScreenController>(104);
@@ -294,7 +294,7 @@ public class RoomPuzzleTests : GameTest
 	}
 
 	[Fact]
-	public void J62_Screen815_EachCactusPartSavesItsEventAndShows_AllThreeSave69AndMoveTo816()
+	public void Screen815_EachCactusPartSavesItsEventAndShows_AllThreeSave69AndMoveTo816()
 	{
 		GameObject[] parts = Enumerable.Range(0, 3).Select(i => Build.Obj("part" + i, r.Rc.gameObject)).ToArray();
 		r.Rc.setItemInfo = parts.Select((p, i) => new RoomController.SetItemInfo { eventNo = 66 + i, setItemObj = p }).ToArray();
@@ -321,7 +321,7 @@ public class RoomPuzzleTests : GameTest
 	}
 
 	[Fact]
-	public void J63_Gacha_HandleThenThreeCoinsLightTheLamps_TheTurnSaves80AndDropsACapsuleToPickUp()
+	public void Gacha_HandleThenThreeCoinsLightTheLamps_TheTurnSaves80AndDropsACapsuleToPickUp()
 	{
 		GameObject handle = r["KarakuriBeya/set_item_gacha_handle"];
 		handle.SetActive(false);
@@ -376,7 +376,7 @@ public class RoomPuzzleTests : GameTest
 	[Theory]
 	[InlineData("1234", true)]
 	[InlineData("2134", false)]
-	public void J64_CoffeeOrder_CupsPlacedInOrderSave38AndMoveTo520_SteamComesAndGoesWithThem(string order, bool right)
+	public void CoffeeOrder_CupsPlacedInOrderSave38AndMoveTo520_SteamComesAndGoesWithThem(string order, bool right)
 	{
 		SpawnPool pool = Build.Add<SpawnPool>(Build.Obj("Effect"), "prefabList", new[] { HostLoop.NewPrefab("Effect/EFF_tea_steam").transform });
 		Func<int> steam = () => pool.transform.Cast<Transform>().Count(t => t.gameObject.activeSelf);
@@ -419,7 +419,7 @@ public class RoomPuzzleTests : GameTest
 	}
 
 	[Fact]
-	public void J65_Screen305Switches_FlipTheLightsThroughTheRoomAHintAtATime_Screen300SavesWhatTheShojiShows()
+	public void Screen305Switches_FlipTheLightsThroughTheRoomAHintAtATime_Screen300SavesWhatTheShojiShows()
 	{
 		Room.Screen<Screen305>(305);
 		Room.Screen<Screen300>(300, Screen300Parts);
@@ -470,7 +470,7 @@ public class RoomPuzzleTests : GameTest
 	}
 
 	[Fact]
-	public void J65_Screen270_TurnsTheStandBy60DegreesAPress()
+	public void Screen270_TurnsTheStandBy60DegreesAPress()
 	{
 		Room.Screen<Screen270>(270);
 		Go(270);

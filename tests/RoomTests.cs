@@ -8,7 +8,7 @@ public class RoomTests : GameTest
 	static float Z(GameObject go) { return go.transform.localPosition.z; }
 
 	[Fact]
-	public void J05_SetRoom_RestoresPosesLampsAndVisibilityFromTheFlags()
+	public void SetRoom_RestoresPosesLampsAndVisibilityFromTheFlags()
 	{
 		Room r = Room.Load();
 		foreach (int e in new[] { 6, 8, 41, 51, 53, 77 }) ApplicationController.eventInfo[e] = true;
@@ -39,7 +39,7 @@ public class RoomTests : GameTest
 	}
 
 	[Fact]
-	public void J03_NewGame_WithNoSaveMarksTheSaveAndStartsInTheRoomAtScreen100()
+	public void NewGame_WithNoSaveMarksTheSaveAndStartsInTheRoomAtScreen100()
 	{
 		Room r = Room.Load();
 		GameObject staleCell = Build.Obj("Cell", r.ItemCells);
@@ -58,7 +58,7 @@ public class RoomTests : GameTest
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
-	public void J03_NewGame_WithASaveAsks_OkDeletesTheProgressAndStarts_CloseKeepsIt(bool ok)
+	public void NewGame_WithASaveAsks_OkDeletesTheProgressAndStarts_CloseKeepsIt(bool ok)
 	{
 		PlayerPrefs.SetInt("SaveGameOn", 1);
 		PlayerPrefs.SetString("EventInfo", "01" + new string('0', 98));
@@ -87,7 +87,7 @@ public class RoomTests : GameTest
 	}
 
 	[Fact]
-	public void J04_Continue_KeepsTheSavedProgressAndRestoresTheSameRoom()
+	public void Continue_KeepsTheSavedProgressAndRestoresTheSameRoom()
 	{
 		PlayerPrefs.SetInt("SaveGameOn", 1);
 		PlayerPrefs.SetString("EventInfo", new string('0', 10) + "1" + new string('0', 89));

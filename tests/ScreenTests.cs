@@ -12,7 +12,7 @@ public class ScreenTests : GameTest
 
 	GameObject Part(string name) { return r.Shown.transform.Find(name).gameObject; }
 
-	static GameObject Tap(Component screen)
+	static GameObject TapArea(Component screen)
 	{
 		GameObject tap = Build.Obj("Tap", screen.gameObject, "ScreenButton");
 		tap.AddComponent<Image>();
@@ -26,7 +26,7 @@ public class ScreenTests : GameTest
 	}
 
 	[Fact]
-	public void J12_PanelWall_MovesLeftToTheNextScreenAndTweensTheCameraToItsTablePose()
+	public void PanelWall_MovesLeftToTheNextScreenAndTweensTheCameraToItsTablePose()
 	{
 		r = Room.Load();
 		var table = ScriptableObject.CreateInstance<Entity_CameraPos>();
@@ -69,7 +69,7 @@ public class ScreenTests : GameTest
 	[InlineData(1920, 90f)]
 	[InlineData(2280, 99.7f)]
 	[InlineData(2160, 96.5f)]
-	public void J12_ScreenController_AScreenWithNoTableRowEndsAtTheFieldOfViewOfTheAspect(int height, float fov)
+	public void ScreenController_AScreenWithNoTableRowEndsAtTheFieldOfViewOfTheAspect(int height, float fov)
 	{
 		Screen.SetResolution(1080, height, true);
 		r = Room.Load();
@@ -132,11 +132,11 @@ public class ScreenTests : GameTest
 	[InlineData("m_OnUseItem", false, true, 200)]
 	[InlineData("m_OnEndEvent", false, false, 100)]
 	[InlineData("m_OnEndEvent", true, false, 200)]
-	public void J13_ScreenButton_SendsTheScreenItsEventAndItemRedirectsPick(string redirect, bool eventDone, bool itemSelected, int expected)
+	public void ScreenButton_SendsTheScreenItsEventAndItemRedirectsPick(string redirect, bool eventDone, bool itemSelected, int expected)
 	{
 		r = Room.Load();
 		ScreenController s100 = Room.Screen<ScreenController>(100, "m_BackScreenNo", 1);
-		ScreenButton tap = Room.Add<ScreenButton>(Tap(s100), "m_ScreenNo", 200, "m_ChangeScreenEventNo", 30, "m_ChangeScreenNo", 210,
+		ScreenButton tap = Room.Add<ScreenButton>(TapArea(s100), "m_ScreenNo", 200, "m_ChangeScreenEventNo", 30, "m_ChangeScreenNo", 210,
 			"m_NoMoveEventNo", 30, "m_ItemNo", 5, "m_UseItemScreenNo", 220, "m_UseItemNo", 5, "m_EndEventNo", 30);
 		if (redirect != null) HostLoop.SetField(tap, redirect, true);
 		foreach (int n in new[] { 200, 210, 220 }) Room.Screen<ScreenController>(n);
@@ -153,7 +153,7 @@ public class ScreenTests : GameTest
 	[InlineData(false, true, 200)]
 	[InlineData(true, false, 200)]
 	[InlineData(true, true, 210)]
-	public void J13_BackButton_GoesToItsEventScreenOnceItsEventIsDone(bool useEvent, bool eventDone, int expected)
+	public void BackButton_GoesToItsEventScreenOnceItsEventIsDone(bool useEvent, bool eventDone, int expected)
 	{
 		r = Room.Load();
 		foreach (int n in new[] { 200, 210 }) Room.Screen<ScreenController>(n);
@@ -166,7 +166,7 @@ public class ScreenTests : GameTest
 	}
 
 	[Fact]
-	public void J14_LockImage_ShowsLockedThenUnlocksWithItsSound_ShikakeButtonPressesIn()
+	public void LockImage_ShowsLockedThenUnlocksWithItsSound_ShikakeButtonPressesIn()
 	{
 		r = Room.Load();
 		Room.Screen<ScreenController>(100);
@@ -194,7 +194,7 @@ public class ScreenTests : GameTest
 		"m_ScreenButton306Obj", "B306", "m_ScreenButton307Obj", "B307", "m_DarkLightObj", "Dark", "m_DarkSpotLightObj", "DarkSpot", "m_SpotLightObj", "Spot" };
 
 	[Fact]
-	public void J15_LightScreens_ShowTheDarkAndSpotObjectsOfTheSwitches()
+	public void LightScreens_ShowTheDarkAndSpotObjectsOfTheSwitches()
 	{
 		r = Room.Load();
 		Room.Screen<Screen100>(100, "m_DarkLightObj", "Dark");
@@ -245,7 +245,7 @@ public class ScreenTests : GameTest
 	[InlineData("Screen670", "OnDoorButton", "91", 673, 0)]
 	[InlineData("Screen753", "OnUseHammerButton", "15 41", 755, 0.6f)]
 	[InlineData("Screen753", "OnUseHammerButton", "15", 0, 0.6f)]
-	public void J17_RoutingButtons_SendTheScreenTheirFlagsPick(string screen, string button, string flags, int expected, float wait)
+	public void RoutingButtons_SendTheScreenTheirFlagsPick(string screen, string button, string flags, int expected, float wait)
 	{
 		r = Room.Load();
 		Room.Screen<ScreenController>(expected);
@@ -263,12 +263,12 @@ public class ScreenTests : GameTest
 	}
 
 	[Fact]
-	public void J18_DispButtonArea_TogglesTheTapAreaOfEveryScreenButton()
+	public void DispButtonArea_TogglesTheTapAreaOfEveryScreenButton()
 	{
 		r = Room.Load();
 		ScreenController s100 = Room.Screen<ScreenController>(100);
-		Room.Add<ScreenButton>(Tap(s100));
-		Room.Add<ScreenButton>(Tap(s100));
+		Room.Add<ScreenButton>(TapArea(s100));
+		Room.Add<ScreenButton>(TapArea(s100));
 		Go(100);
 		DispButtonAreaButton area = Build.Add<DispButtonAreaButton>(Build.Obj("DispButtonArea"));
 

@@ -35,7 +35,7 @@ public class TitleMenuTests : GameTest
 	}
 
 	[Fact]
-	public void J02_TitleButtonObj_MoveButtonSwitchesBetweenContinueAndStart()
+	public void TitleButtonObj_MoveButtonSwitchesBetweenContinueAndStart()
 	{
 		PlayerPrefs.SetInt("SaveGameOn", Const.SaveGame.DATA_ARI);
 		TitleScene s = Title();
@@ -53,7 +53,7 @@ public class TitleMenuTests : GameTest
 	[Theory]
 	[InlineData(false, 0)]
 	[InlineData(true, 11)]
-	public void J06_MenuButton_OpensTheMenuBoardAndCloseRemovesIt(bool debugBuild, int language)
+	public void MenuButton_OpensTheMenuBoardAndCloseRemovesIt(bool debugBuild, int language)
 	{
 		TitleScene s = Title();
 		Board<MenuBoard>(s, "m_MenuBoardPrefab");
@@ -89,7 +89,7 @@ public class TitleMenuTests : GameTest
 	}
 
 	[Fact]
-	public void J08_HowToPlay_PagesWrapBothWaysInArabicAndCloseDestroysTheBoard()
+	public void HowToPlay_PagesWrapBothWaysInArabicAndCloseDestroysTheBoard()
 	{
 		TitleScene s = Title();
 		ApplicationController.language = Const.Language.ARABIC;
@@ -131,7 +131,7 @@ public class TitleMenuTests : GameTest
 	[Theory]
 	[InlineData("OnJapaneseButton", 1, "m_JapaneseButtonImage", AvailableLanguage.Japanese)]
 	[InlineData("OnArabicButton", 11, "m_ArabicButtonImage", AvailableLanguage.English)]
-	public void J09_LanguageBoard_SetsSavesAndShowsTheLanguage(string button, int language, string checkedImage, AvailableLanguage localized)
+	public void LanguageBoard_SetsSavesAndShowsTheLanguage(string button, int language, string checkedImage, AvailableLanguage localized)
 	{
 		Localizer text = Build.Obj("Text").AddComponent<Localizer>();
 		TitleScene s = Title();
@@ -158,7 +158,7 @@ public class TitleMenuTests : GameTest
 	}
 
 	[Fact]
-	public void J10_SoundBoard_SlidersSetTheMixerAndCloseSavesTheVolumes()
+	public void SoundBoard_SlidersSetTheMixerAndCloseSavesTheVolumes()
 	{
 		TitleScene s = Title();
 		Board<SoundBoard>(s, "m_SoundBoardPrefab");
@@ -184,7 +184,7 @@ public class TitleMenuTests : GameTest
 	}
 
 	[Fact]
-	public void J11_MusicButton_MutesAndUnmutesAndSavesSoundOn()
+	public void MusicButton_MutesAndUnmutesAndSavesSoundOn()
 	{
 		TitleScene s = Title();
 		MenuMusicButton menuButton = Fill<MenuMusicButton>(Build.Obj("MenuMusicButton", null, "MenuMusicButton"));
@@ -207,7 +207,7 @@ public class TitleMenuTests : GameTest
 	[Theory]
 	[InlineData(2280, SystemLanguage.Japanese, 0f)]
 	[InlineData(1920, SystemLanguage.French, 0.5f)]
-	public void J76_BootHelpers_ShowTheLoadingScreenForFourSecondsThenLoadTheTitle(int height, SystemLanguage device, float match)
+	public void BootHelpers_ShowTheLoadingScreenForFourSecondsThenLoadTheTitle(int height, SystemLanguage device, float match)
 	{
 		Screen.SetResolution(1080, height, true);
 		Application.systemLanguage = device;

@@ -1,5 +1,5 @@
 /*
- * Lock puzzles, part 2 (J42–J53). Each puzzle is built as its screen prefab holds it: the component
+ * Digit, shape and switch lock puzzles. Each puzzle is built as its screen prefab holds it: the component
  * on an object with the children its Awake finds (GrpButtonObj, GrpTextObj/TextN, GrpZukei/ImageN,
  * GrpMemori), and the room (tag RoomController) with the objects its Inspector paths name (B1..B18),
  * over the title scene's UIController (with its lock image), AudioMixerController and PanelWall.
@@ -12,7 +12,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class LockPuzzle2Tests : GameTest
+public class DigitShapeAndSwitchLockTests : GameTest
 {
 	const int Ev = 7, Hint1 = 20, Hint2 = 21, MoveTo = 5;
 	readonly Sprite lockSprite = new Sprite(), unlockSprite = new Sprite();
@@ -25,7 +25,7 @@ public class LockPuzzle2Tests : GameTest
 	readonly Image[] images = new Image[4];
 	GameObject buttons;
 
-	public LockPuzzle2Tests()
+	public DigitShapeAndSwitchLockTests()
 	{
 		TitleScene scene = TitleScene.Build();
 		HostLoop.SetField(scene.audioMixerController, "m_LockKeySound", lockSound);
@@ -129,7 +129,7 @@ public class LockPuzzle2Tests : GameTest
 	[InlineData(typeof(UnitShikakeSuji3))]
 	[InlineData(typeof(UnitShikakeSuji4))]
 	[InlineData(typeof(UnitShikakeSuji5))]
-	public void J42_J43_J44_UnitShikakeSuji_DigitsWrapShowInTheirTextsAndOpenOnTheAnswer(Type type)
+	public void UnitShikakeSuji_DigitsWrapShowInTheirTextsAndOpenOnTheAnswer(Type type)
 	{
 		Dials(type, new string('0', type.Name[15] - '1') + "1", 9, i => texts[i].text);
 	}
@@ -138,7 +138,7 @@ public class LockPuzzle2Tests : GameTest
 	[InlineData(typeof(UnitShikakeZukei2x2), 4)]
 	[InlineData(typeof(UnitShikakeZukei3), 3)]
 	[InlineData(typeof(UnitShikakeZukei4), 4)]
-	public void J51_J52_J53_UnitShikakeZukei_ShapesCycleInTheirImagesAndOpenOnTheAnswer(Type type, int dials)
+	public void UnitShikakeZukei_ShapesCycleInTheirImagesAndOpenOnTheAnswer(Type type, int dials)
 	{
 		Dials(type, new int[dials - 1].Append(1).ToArray(), dials - 1, i => images[i].sprite.name);
 	}
@@ -158,20 +158,20 @@ public class LockPuzzle2Tests : GameTest
 	}
 
 	[Fact]
-	public void J45_UnitShikakeSwitch5_RockersTurnUpAndDownAndOpenOnTheAnswer()
+	public void UnitShikakeSwitch5_RockersTurnUpAndDownAndOpenOnTheAnswer()
 	{
 		Levers(typeof(UnitShikakeSwitch5), b => b.transform.rotation, Quaternion.Euler(0, 0, -35), Quaternion.identity,
 			Quaternion.Euler(0, 0, 35), "Type", UnitShikakeSwitch5.SwitchAngle.z);
 	}
 
 	[Fact]
-	public void J49_UnitShikakeToggle5_SlidersMoveLeftAndRightOfCentreAndOpenOnTheAnswer()
+	public void UnitShikakeToggle5_SlidersMoveLeftAndRightOfCentreAndOpenOnTheAnswer()
 	{
 		Levers(typeof(UnitShikakeToggle5), b => Math.Round(b.transform.localPosition.x, 3), 0.95, 1.0, 1.05, "m_CenterPos", 1f);
 	}
 
 	[Fact]
-	public void J46_UnitShikakeSwitchOshi18_PressesToggleColoursAndAWrongCodeClearsThem()
+	public void UnitShikakeSwitchOshi18_PressesToggleColoursAndAWrongCodeClearsThem()
 	{
 		Color on = new Color32(255, 0, 0, 255);
 		MonoBehaviour p = Puzzle(typeof(UnitShikakeSwitchOshi18), "m_ButtonOffColor", new Color32(0, 0, 255, 255),
@@ -189,7 +189,7 @@ public class LockPuzzle2Tests : GameTest
 	}
 
 	[Fact]
-	public void J47_UnitShikakeTakasa4_PressesCountUpToFourAndTheGaugesShowTheCounts()
+	public void UnitShikakeTakasa4_PressesCountUpToFourAndTheGaugesShowTheCounts()
 	{
 		ApplicationController.shikakeTakasa4Pass[0] = 4;
 		MonoBehaviour p = Puzzle(typeof(UnitShikakeTakasa4), "m_Ango", new[] { 0, 0, 0, 2 });
@@ -202,7 +202,7 @@ public class LockPuzzle2Tests : GameTest
 	}
 
 	[Fact]
-	public void J48_UnitShikakeTakasaObj4_EachColumnShowsTheObjectOfItsCount()
+	public void UnitShikakeTakasaObj4_EachColumnShowsTheObjectOfItsCount()
 	{
 		ApplicationController.shikakeTakasa4Pass[0] = 4;
 		MonoBehaviour p = Puzzle(typeof(UnitShikakeTakasaObj4), "m_Ango", new[] { 0, 0, 0, 2 });
@@ -216,7 +216,7 @@ public class LockPuzzle2Tests : GameTest
 	}
 
 	[Fact]
-	public void J50_UnitShikakeTokei2_HandsTurnInThirtyDegreeStepsUnderTheMoveLock()
+	public void UnitShikakeTokei2_HandsTurnInThirtyDegreeStepsUnderTheMoveLock()
 	{
 		ApplicationController.shikakeTokei2Pass[0] = 11;
 		ApplicationController.shikakeTokei2Pass[1] = 5;
@@ -246,7 +246,7 @@ public class LockPuzzle2Tests : GameTest
 	[InlineData(typeof(UnitShikakeZukei2x2))]
 	[InlineData(typeof(UnitShikakeZukei3))]
 	[InlineData(typeof(UnitShikakeZukei4))]
-	public void LockPuzzles2_OpenOnlyWithTheHintFlagAndMoveToTheirScreenAfterOneSecond(Type type)
+	public void LockPuzzles_OpenOnlyWithTheHintFlagAndMoveToTheirScreenAfterOneSecond(Type type)
 	{
 		ApplicationController.eventInfo[Hint1] = true;
 		MonoBehaviour p = Puzzle(type, "m_OnHint", true, "m_HintNo", type == typeof(UnitShikakeTokei2) ? new[] { Hint1, Hint2 } : (object)Hint2,

@@ -1,5 +1,5 @@
 /*
- * Lock puzzles, part 1 (J31-J41). Each puzzle sits on a screen under the panel wall with its
+ * Dial and button lock puzzles. Each puzzle sits on a screen under the panel wall with its
  * GrpButtonObj; its pieces are built under the tagged object its Inspector strings name. The
  * title scene gives the UIController (with a lock image), the AudioMixerController and the
  * PanelWall; the screen the puzzle moves to after unlocking is an empty prefab.
@@ -12,7 +12,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class LockPuzzle1Tests : GameTest
+public class DialAndButtonLockTests : GameTest
 {
 	const int Event = 40, Hint = 41, Screen = 130;
 
@@ -25,7 +25,7 @@ public class LockPuzzle1Tests : GameTest
 	readonly Sprite[] numerals = Enumerable.Range(0, 12).Select(i => new Sprite()).ToArray();
 	Transform pieces;
 
-	public LockPuzzle1Tests()
+	public DialAndButtonLockTests()
 	{
 		scene = TitleScene.Build();
 		HostLoop.Step();
@@ -135,7 +135,7 @@ public class LockPuzzle1Tests : GameTest
 	}
 
 	[Fact]
-	public void J31_UnitShikakeDial3_TurnsADialAnEighthOverTimeAndOpensOnItsCode()
+	public void UnitShikakeDial3_TurnsADialAnEighthOverTimeAndOpensOnItsCode()
 	{
 		var p = Puzzle<UnitShikakeDial3>("m_Ango", new[] { 1, 0, 2 }, "Type", UnitShikakeDial3.DialAngle.z);
 		p.OnButton1();
@@ -153,7 +153,7 @@ public class LockPuzzle1Tests : GameTest
 	}
 
 	[Fact]
-	public void J32_UnitShikakeDial4_FindsItsDialsUnderItsOwnTagAndOpensOnItsCode()
+	public void UnitShikakeDial4_FindsItsDialsUnderItsOwnTagAndOpensOnItsCode()
 	{
 		var p = Puzzle<UnitShikakeDial4>("m_Ango", new[] { 0, 3, 0, 1 }, "Type", UnitShikakeDial4.DialAngle.y);
 		Press(p, "OnButton4");
@@ -164,7 +164,7 @@ public class LockPuzzle1Tests : GameTest
 	}
 
 	[Fact]
-	public void J33_UnitShikakeKinkoDial_RecordsWhereEachRunOfTurnsEnds()
+	public void UnitShikakeKinkoDial_RecordsWhereEachRunOfTurnsEnds()
 	{
 		var p = Puzzle<UnitShikakeKinkoDial>("m_Ango", new[] { "R3", "L1", "R2", "L0" }, "Type", UnitShikakeKinkoDial.DialAngle.z);
 		Press(p, "OnRightButton", 3);
@@ -178,7 +178,7 @@ public class LockPuzzle1Tests : GameTest
 	}
 
 	[Fact]
-	public void J34_UnitShikakeButtonOshi3_PushesEachButtonBackAndOpensOnTheLastSixPresses()
+	public void UnitShikakeButtonOshi3_PushesEachButtonBackAndOpensOnTheLastSixPresses()
 	{
 		var p = Puzzle<UnitShikakeButtonOshi3>("m_Ango", new[] { 1, 2, 3, 3, 2, 1 }, "m_MoveValue", 0.5f);
 		foreach (int b in new[] { 1, 2, 3, 3, 2 }) Press(p, "OnButton" + b);
@@ -191,7 +191,7 @@ public class LockPuzzle1Tests : GameTest
 	}
 
 	[Fact]
-	public void J35_UnitShikakeButtonOshi4_NeedsEveryHintFlagAndDeletesItsItem()
+	public void UnitShikakeButtonOshi4_NeedsEveryHintFlagAndDeletesItsItem()
 	{
 		GameObject items = Build.Obj("ItemController", null, "ItemController");
 		Build.Add<ItemController>(items, "m_GrpItemSlotObj", Build.Obj("Slot", items), "m_ArrowObj", Build.Obj("Arrow", items));
@@ -209,7 +209,7 @@ public class LockPuzzle1Tests : GameTest
 	}
 
 	[Fact]
-	public void J36_UnitShikakeButtonOshi6_OpensOnItsPressOrderOnly()
+	public void UnitShikakeButtonOshi6_OpensOnItsPressOrderOnly()
 	{
 		var p = Puzzle<UnitShikakeButtonOshi6>("m_Ango", new[] { 6, 5, 4, 3, 2, 1 }, "OsuHoko", UnitShikakeButtonOshi6.Hoko.left);
 		for (int b = 1; b <= 6; b++) Press(p, "OnButton" + b);
@@ -220,7 +220,7 @@ public class LockPuzzle1Tests : GameTest
 	}
 
 	[Fact]
-	public void J37_UnitShikakeButtonOshiLR_OpensOnItsLeftRightOrder()
+	public void UnitShikakeButtonOshiLR_OpensOnItsLeftRightOrder()
 	{
 		var p = Puzzle<UnitShikakeButtonOshiLR>("m_Ango", new[] { 1, 2, 2, 1, 1, 1, 2 });
 		Press(p, "OnLeftButton");
@@ -230,7 +230,7 @@ public class LockPuzzle1Tests : GameTest
 	}
 
 	[Fact]
-	public void J38_UnitShikakeMoji4_TurnsLettersWithWrapAndOpensOnItsWord()
+	public void UnitShikakeMoji4_TurnsLettersWithWrapAndOpensOnItsWord()
 	{
 		var p = Puzzle<UnitShikakeMoji4>("m_Ango", "ZBYA");
 		Press(p, "OnDownButton1");
@@ -242,7 +242,7 @@ public class LockPuzzle1Tests : GameTest
 	}
 
 	[Fact]
-	public void J39_UnitShikakeNarabikae5_SwapsAPickedUpPieceWithTheTappedOne()
+	public void UnitShikakeNarabikae5_SwapsAPickedUpPieceWithTheTappedOne()
 	{
 		var p = Puzzle<UnitShikakeNarabikae5>("m_Ango", new[] { 2, 1, 0, 3, 4 });
 		Press(p, "OnButton1");
@@ -258,7 +258,7 @@ public class LockPuzzle1Tests : GameTest
 	}
 
 	[Fact]
-	public void J40_UnitShikakeRomanSuji4_ShowsEachNumeralAndOpensOnItsOneBasedCode()
+	public void UnitShikakeRomanSuji4_ShowsEachNumeralAndOpensOnItsOneBasedCode()
 	{
 		var p = Puzzle<UnitShikakeRomanSuji4>("m_Ango", new[] { 1, 12, 3, 2 });
 		Press(p, "OnButton4");
@@ -270,7 +270,7 @@ public class LockPuzzle1Tests : GameTest
 	}
 
 	[Fact]
-	public void J41_UnitShikakeSoroban5x3_MovesBeadsByColumnAndOpensOnItsCounts()
+	public void UnitShikakeSoroban5x3_MovesBeadsByColumnAndOpensOnItsCounts()
 	{
 		ApplicationController.shikakeSoroban5x3Pass[1] = 2;	// the second column's count, kept while the room reopens
 		var p = Puzzle<UnitShikakeSoroban5x3>("m_Ango", new[] { 2, 2, 1 }, "m_KomaMaePos", new[] { -1f, -1f, -1f, -1f, -1f },
