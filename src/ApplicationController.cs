@@ -754,8 +754,7 @@ public class ApplicationController : MonoBehaviour
 	{
 
 		// Turns the zero-based slot index into a one-based key name; index 2 writes key "Item3".
-		int temp = _TBLNo + 1;
-		string keyString = "Item" + temp.ToString();
+		string keyString = "Item" + ( _TBLNo + 1 ).ToString();
 		PlayerPrefs.SetInt( keyString, itemTBL[_TBLNo] );
 		PlayerPrefs.Save();
 

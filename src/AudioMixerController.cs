@@ -111,7 +111,7 @@ public class AudioMixerController : MonoBehaviour
 
     private void MuteSoundVolume()
     {
-        m_MasterMixer.SetFloat("masterVol", (float)-80);
+        m_MasterMixer.SetFloat("masterVol", -80f);
     }
 
     private void UnmuteSoundVolume()

@@ -31,7 +31,7 @@ public class GetAspect
 	//画面の比率に一番近い比率を返す
 	private float GetNearestRatio()
 	{
-		float ratio = (float)Screen.height / (float)Screen.width;
+		float ratio = (float)Screen.height / Screen.width;
 
 		float[] ratioArray = { RATIO_34, RATIO_916, RATIO_12, RATIO_919 };
 

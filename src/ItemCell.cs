@@ -74,8 +74,8 @@ public class ItemCell : MonoBehaviour
         Entity_ItemSize sizePrm = Resources.Load("Data/RoomItemSize") as Entity_ItemSize;
         RectTransform rt = this.gameObject.transform.Find("ItemImage").GetComponent<RectTransform>();
         rt.sizeDelta = new Vector2(
-            (float)sizePrm.sheets[0].list[_itemNo].sizex,        // 何故か0固定
-            (float)sizePrm.sheets[0].list[_itemNo].sizey         // 何故か0固定
+            sizePrm.sheets[0].list[_itemNo].sizex,        // 何故か0固定
+            sizePrm.sheets[0].list[_itemNo].sizey         // 何故か0固定
         );
     }
 

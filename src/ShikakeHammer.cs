@@ -76,10 +76,10 @@ public class ShikakeHammer : MonoBehaviour
 				}
 			}
 
-			float moveSpoeed = 0.01f * m_BarSpeed;
+			float moveSpeed = 0.01f * m_BarSpeed;
 			if ( m_OnUp )
 			{
-				m_BarValue += moveSpoeed;
+				m_BarValue += moveSpeed;
 				m_Slider.value = m_BarValue;
 
 				if ( m_BarValue >= 1f )
@@ -89,7 +89,7 @@ public class ShikakeHammer : MonoBehaviour
 			}
 			else
 			{
-				m_BarValue -= moveSpoeed;
+				m_BarValue -= moveSpeed;
 				m_Slider.value = m_BarValue;
 
 				if ( m_BarValue <= 0f )

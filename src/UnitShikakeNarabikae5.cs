@@ -189,12 +189,12 @@ public class UnitShikakeNarabikae5 : MonoBehaviour
 
 		float removeY = m_NarabikaeObj[tapObjNo].transform.localPosition.y;
 		removeY -= m_PickUpMoveValue * 2.0f;
-		float removePickUpObjNo = m_NarabikaeObj[m_PickUpObjNo].transform.localPosition.y;
-		removePickUpObjNo -= m_PickUpMoveValue;
+		float removePickUpY = m_NarabikaeObj[m_PickUpObjNo].transform.localPosition.y;
+		removePickUpY -= m_PickUpMoveValue;
 
 		Sequence mySequence = DOTween.Sequence();
 		mySequence.Append(m_NarabikaeObj[tapObjNo].transform.DOLocalMoveY(removeY, 0.2f, false));
-		mySequence.Join(m_NarabikaeObj[m_PickUpObjNo].transform.DOLocalMoveY(removePickUpObjNo, 0.2f, false).OnComplete(() =>
+		mySequence.Join(m_NarabikaeObj[m_PickUpObjNo].transform.DOLocalMoveY(removePickUpY, 0.2f, false).OnComplete(() =>
 		{
 			ChangeShikakePass(_buttonNo);
 		}));

@@ -53,22 +53,22 @@ public class UnitShikakeSwitch5:MonoBehaviour
         m_SwitchButtonObj[3] = v_room.transform.Find(m_SwitchButton4Pass).gameObject;
         m_SwitchButtonObj[4] = v_room.transform.Find(m_SwitchButton5Pass).gameObject;
 
-        m_ButtonRotate[0] = Vector3.zero;
-        m_ButtonRotate[2] = Vector3.zero;
+        m_ButtonRotate[SWITCH_NEUTRAL] = Vector3.zero;
+        m_ButtonRotate[SWITCH_NEUTRAL2] = Vector3.zero;
         if (Type == SwitchAngle.x)
         {
-            m_ButtonRotate[1] = new Vector3(-35, 0, 0);
-            m_ButtonRotate[3] = new Vector3(35, 0, 0);
+            m_ButtonRotate[SWITCH_UP] = new Vector3(-35, 0, 0);
+            m_ButtonRotate[SWITCH_DOWN] = new Vector3(35, 0, 0);
         }
         else if (Type == SwitchAngle.y)
         {
-            m_ButtonRotate[1] = new Vector3(0, -35, 0);
-            m_ButtonRotate[3] = new Vector3(0, 35, 0);
+            m_ButtonRotate[SWITCH_UP] = new Vector3(0, -35, 0);
+            m_ButtonRotate[SWITCH_DOWN] = new Vector3(0, 35, 0);
         }
         else
         {
-            m_ButtonRotate[1] = new Vector3(0, 0, -35);
-            m_ButtonRotate[3] = new Vector3(0, 0, 35);
+            m_ButtonRotate[SWITCH_UP] = new Vector3(0, 0, -35);
+            m_ButtonRotate[SWITCH_DOWN] = new Vector3(0, 0, 35);
         }
 
 

@@ -86,13 +86,13 @@ public class UnitShikakeSwitchOshi18:MonoBehaviour
             }
         }
 
-        string m_KaitoBuff = m_AngoTBL[0];
+        string kaitoBuff = m_AngoTBL[0];
         for (int _cnt=1;_cnt<m_AngoTBL.Length;_cnt++)
         {
-            m_KaitoBuff += m_AngoTBL[_cnt];
+            kaitoBuff += m_AngoTBL[_cnt];
         }
 
-        if (m_KaitoBuff == m_Kaito)
+        if (kaitoBuff == m_Kaito)
         {
             GameObject.FindWithTag("UIController").SendMessage("UnlockLockImage");
             m_GrpButtonObj.SetActive(false);
@@ -135,15 +135,15 @@ public class UnitShikakeSwitchOshi18:MonoBehaviour
 
         GameObject.FindWithTag("AudioMixerController").SendMessage("PlayButtonTapSound");
 
-        Vector3 m_LocalPos = m_ButtonObj[_buttonNo].transform.localPosition;
+        Vector3 defaultPos = m_ButtonObj[_buttonNo].transform.localPosition;
 
-        Vector3 m_MoveVec = SetMoveValue(_buttonNo);
+        Vector3 movePos = SetMoveValue(_buttonNo);
 
-        Vector3 m_Pos = m_ButtonObj[_buttonNo].transform.localPosition += m_MoveVec;
+        Vector3 nextPos = m_ButtonObj[_buttonNo].transform.localPosition += movePos;
 
         Sequence s1 = DOTween.Sequence();
 
-        s1.Append(m_ButtonObj[_buttonNo].transform.DOLocalMove(m_Pos, 0.05f).OnComplete(() =>
+        s1.Append(m_ButtonObj[_buttonNo].transform.DOLocalMove(nextPos, 0.05f).OnComplete(() =>
         {
                 if (m_AngoTBL[_buttonNo] == CONST_BUTTON_OFF)
                 {
@@ -158,7 +158,7 @@ public class UnitShikakeSwitchOshi18:MonoBehaviour
             })
         );
 
-        s1.Append(m_ButtonObj[_buttonNo].transform.DOLocalMove(m_LocalPos, 0.05f).OnComplete(() =>
+        s1.Append(m_ButtonObj[_buttonNo].transform.DOLocalMove(defaultPos, 0.05f).OnComplete(() =>
         {
             m_OnButton = false;
         })

@@ -43,7 +43,7 @@ public class ZoomItemBoard : MonoBehaviour {
 		// スプレッドシートから引っ張ってくる
 		Entity_ItemSize entity_itemSize = Resources.Load ( "Data/RoomItemSize" ) as Entity_ItemSize;
 		RectTransform rectTransform = this.gameObject.transform.Find ( "ItemImage" ).GetComponent<RectTransform>();
-		rectTransform.sizeDelta = new Vector2 ( (float)entity_itemSize.sheets[0].list[_itemNo].zoomsizex, (float)entity_itemSize.sheets[0].list[_itemNo].zoomsizey );
+		rectTransform.sizeDelta = new Vector2 ( entity_itemSize.sheets[0].list[_itemNo].zoomsizex, entity_itemSize.sheets[0].list[_itemNo].zoomsizey );
 	}
 
 	private void SetCoinImage() {
