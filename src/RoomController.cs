@@ -790,9 +790,9 @@ public class RoomController : MonoBehaviour
         // Effects tagged EFFFire are returned to the PoolManager pool named "Effect" rather than
         // destroyed, so every such object must have been spawned from that pool.
         GameObject[] effObj = GameObject.FindGameObjectsWithTag("EFFFire");
-        for (int fol = 0; fol < effObj.Length; fol++)
+        for (int i = 0; i < effObj.Length; i++)
         {
-            PoolManager.Pools["Effect"].Despawn(effObj[fol].transform);
+            PoolManager.Pools["Effect"].Despawn(effObj[i].transform);
         }
     }
 
@@ -800,61 +800,61 @@ public class RoomController : MonoBehaviour
     private void SetHikidashiObject()
     {
         GameObject[] hikidashiObj1 = GameObject.FindGameObjectsWithTag("Hikidashi1");
-        for (int fol = 0; fol < hikidashiObj1.Length; fol++)
+        for (int i = 0; i < hikidashiObj1.Length; i++)
         {
-            hikidashiObj1[fol].SendMessage("SetInitProc");
+            hikidashiObj1[i].SendMessage("SetInitProc");
         }
 
         GameObject[] hikidashiObj2 = GameObject.FindGameObjectsWithTag("Hikidashi2");
-        for (int fol = 0; fol < hikidashiObj2.Length; fol++)
+        for (int i = 0; i < hikidashiObj2.Length; i++)
         {
-            hikidashiObj2[fol].SendMessage("SetInitProc");
+            hikidashiObj2[i].SendMessage("SetInitProc");
         }
 
         GameObject[] hikidashiObj3 = GameObject.FindGameObjectsWithTag("Hikidashi3");
-        for (int fol = 0; fol < hikidashiObj3.Length; fol++)
+        for (int i = 0; i < hikidashiObj3.Length; i++)
         {
-            hikidashiObj3[fol].SendMessage("SetInitProc");
+            hikidashiObj3[i].SendMessage("SetInitProc");
         }
 
         GameObject[] hikidashiObj4 = GameObject.FindGameObjectsWithTag("Hikidashi4");
-        for (int fol = 0; fol < hikidashiObj4.Length; fol++)
+        for (int i = 0; i < hikidashiObj4.Length; i++)
         {
-            hikidashiObj4[fol].SendMessage("SetInitProc");
+            hikidashiObj4[i].SendMessage("SetInitProc");
         }
     }
 
     // SetHirakiObject
     private void SetHirakiObject()
     {
-        GameObject[] pinHiraki1 = GameObject.FindGameObjectsWithTag("Hiraki1");
-        for (int pol = 0; pol < pinHiraki1.Length; pol++)
+        GameObject[] hirakiObj1 = GameObject.FindGameObjectsWithTag("Hiraki1");
+        for (int i = 0; i < hirakiObj1.Length; i++)
         {
-            pinHiraki1[pol].SendMessage("SetInitProc");
+            hirakiObj1[i].SendMessage("SetInitProc");
         }
 
-        GameObject[] pinHiraki2 = GameObject.FindGameObjectsWithTag("Hiraki2");
-        for (int pol = 0; pol < pinHiraki2.Length; pol++)
+        GameObject[] hirakiObj2 = GameObject.FindGameObjectsWithTag("Hiraki2");
+        for (int i = 0; i < hirakiObj2.Length; i++)
         {
-            pinHiraki2[pol].SendMessage("SetInitProc");
+            hirakiObj2[i].SendMessage("SetInitProc");
         }
 
-        GameObject[] pinHiraki3 = GameObject.FindGameObjectsWithTag("Hiraki3");
-        for (int pol = 0; pol < pinHiraki3.Length; pol++)
+        GameObject[] hirakiObj3 = GameObject.FindGameObjectsWithTag("Hiraki3");
+        for (int i = 0; i < hirakiObj3.Length; i++)
         {
-            pinHiraki3[pol].SendMessage("SetInitProc");
+            hirakiObj3[i].SendMessage("SetInitProc");
         }
 
-        GameObject[] pinHiraki4 = GameObject.FindGameObjectsWithTag("Hiraki4");
-        for (int pol = 0; pol < pinHiraki4.Length; pol++)
+        GameObject[] hirakiObj4 = GameObject.FindGameObjectsWithTag("Hiraki4");
+        for (int i = 0; i < hirakiObj4.Length; i++)
         {
-            pinHiraki4[pol].SendMessage("SetInitProc");
+            hirakiObj4[i].SendMessage("SetInitProc");
         }
 
-        GameObject[] pinHiraki5 = GameObject.FindGameObjectsWithTag("Hiraki5");
-        for (int pol = 0; pol < pinHiraki5.Length; pol++)
+        GameObject[] hirakiObj5 = GameObject.FindGameObjectsWithTag("Hiraki5");
+        for (int i = 0; i < hirakiObj5.Length; i++)
         {
-            pinHiraki5[pol].SendMessage("SetInitProc");
+            hirakiObj5[i].SendMessage("SetInitProc");
         }
     }
 
@@ -890,9 +890,9 @@ public class RoomController : MonoBehaviour
         // Removes earlier copies before a new one is made. Destroy takes effect at the end of the
         // frame, so the old objects still exist until then.
         GameObject[] delBidamaObj = GameObject.FindGameObjectsWithTag("bidama");
-        for (int fol = 0; fol < delBidamaObj.Length; fol++)
+        for (int i = 0; i < delBidamaObj.Length; i++)
         {
-            Destroy(delBidamaObj[fol]);
+            Destroy(delBidamaObj[i]);
         }
         // Flag 51 restores the solved arrangement: a new instance is made, and every colour is
         // moved to its saved slot by SetGoalBidama.
