@@ -8,6 +8,6 @@ public class SetThemeColor : MonoBehaviour
 	void Start () 
 	{
 		Image _image = gameObject.GetComponent<Image> ();
-		_image.color = (Color)Const.ThemeColor.COLOR;
+		_image.color = Const.ThemeColor.COLOR;
 	}
 }
