@@ -28,9 +28,9 @@ public class AdController : MonoBehaviour {
 	void Start () {
 		/// *** Admob init ***
 		/// Initialize the Mobile Ads SDK.
-		string adUnitId = "YOUR_ADMOB_APP_ID";
+		string appId = "YOUR_ADMOB_APP_ID";
 		Debug.Log("*** init Admob ***");
-		GoogleMobileAds.Api.MobileAds.Initialize(adUnitId);
+		GoogleMobileAds.Api.MobileAds.Initialize(appId);
 	}
 
 	// Update is called once per frame

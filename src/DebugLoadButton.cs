@@ -29,12 +29,12 @@ public class DebugLoadButton : MonoBehaviour
             }
         }
 
-		string key = ApplicationController.eventInfo[0] ? "1" : "0";
+		string saveString = ApplicationController.eventInfo[0] ? "1" : "0";
 		for (int i = 1; i < ApplicationController.eventInfo.Length; i++)
 		{
-			key = key + (ApplicationController.eventInfo[i] ? "1" : "0");
+			saveString = saveString + (ApplicationController.eventInfo[i] ? "1" : "0");
 		}
-		PlayerPrefs.SetString(Const.PlayerPrefsKey.EventInfo, key);
+		PlayerPrefs.SetString(Const.PlayerPrefsKey.EventInfo, saveString);
 
         // アイテム情報を読み込む。
         strKey = Const.PlayerPrefsKey.SaveItemInfo;
@@ -54,12 +54,12 @@ public class DebugLoadButton : MonoBehaviour
                 ApplicationController.itemInfo[i] = Const.ItemInfo.NO_ITEM;
             }
         }
-		key = ApplicationController.itemInfo[0].ToString();
+		saveString = ApplicationController.itemInfo[0].ToString();
 		for (int i = 1; i < ApplicationController.itemInfo.Length; i++)
 		{
-			key = key + ApplicationController.itemInfo[i].ToString();
+			saveString = saveString + ApplicationController.itemInfo[i].ToString();
 		}
-		PlayerPrefs.SetString(Const.PlayerPrefsKey.ItemInfo, key);
+		PlayerPrefs.SetString(Const.PlayerPrefsKey.ItemInfo, saveString);
 
 		for (int i = 0; i < ApplicationController.itemTBL.Length; i++)
 		{
@@ -211,12 +211,12 @@ public class DebugLoadButton : MonoBehaviour
 				ApplicationController.potAngo[i] = 0;
 			}
 		}
-		key = ApplicationController.potAngo[0].ToString();
+		saveString = ApplicationController.potAngo[0].ToString();
 		for (int i = 1; i < ApplicationController.potAngo.Length; i++)
 		{
-			key = key + ApplicationController.potAngo[i].ToString();
+			saveString = saveString + ApplicationController.potAngo[i].ToString();
 		}
-		PlayerPrefs.SetString(Const.PlayerPrefsKey.PotAngo, key);
+		PlayerPrefs.SetString(Const.PlayerPrefsKey.PotAngo, saveString);
 
 		PlayerPrefs.Save();
 

@@ -9,20 +9,20 @@ public class DebugSaveButton : MonoBehaviour
         GameObject.FindWithTag("AudioMixerController").SendMessage("PlaySystemButtonTapSound");
 
 		// イベント情報を保存する。
-		string key = ApplicationController.eventInfo[0] ? "1" : "0";
+		string saveString = ApplicationController.eventInfo[0] ? "1" : "0";
 		for (int i = 1; i < ApplicationController.eventInfo.Length; i++) 
 		{
-			key = key + (ApplicationController.eventInfo[i] ? "1" : "0");
+			saveString = saveString + (ApplicationController.eventInfo[i] ? "1" : "0");
 		}
-        PlayerPrefs.SetString(Const.PlayerPrefsKey.SaveEventInfo, key);
+        PlayerPrefs.SetString(Const.PlayerPrefsKey.SaveEventInfo, saveString);
 
         // アイテム情報を保存する。
-        key = ApplicationController.itemInfo[0].ToString();
+        saveString = ApplicationController.itemInfo[0].ToString();
         for(int i = 1; i < ApplicationController.itemInfo.Length; i++)
         {
-        key = key + ApplicationController.itemInfo[i].ToString();
+        saveString = saveString + ApplicationController.itemInfo[i].ToString();
         }
-        PlayerPrefs.SetString(Const.PlayerPrefsKey.SaveItemInfo, key);
+        PlayerPrefs.SetString(Const.PlayerPrefsKey.SaveItemInfo, saveString);
 
         PlayerPrefs.SetInt(Const.PlayerPrefsKey.SaveItem1, ApplicationController.itemTBL[0]);
         PlayerPrefs.SetInt(Const.PlayerPrefsKey.SaveItem2, ApplicationController.itemTBL[1]);
@@ -45,12 +45,12 @@ public class DebugSaveButton : MonoBehaviour
 
 		PlayerPrefs.SetInt(Const.PlayerPrefsKey.SaveTenbinCoinCount, ApplicationController.tenbinCoinCount);
 
-		key = ApplicationController.potAngo[0].ToString();
+		saveString = ApplicationController.potAngo[0].ToString();
 		for (int i = 1; i < ApplicationController.potAngo.Length; i++)
 		{
-			key = key + ApplicationController.potAngo[i].ToString();
+			saveString = saveString + ApplicationController.potAngo[i].ToString();
 		}
-		PlayerPrefs.SetString(Const.PlayerPrefsKey.SavePotAngo, key);
+		PlayerPrefs.SetString(Const.PlayerPrefsKey.SavePotAngo, saveString);
 
 		PlayerPrefs.Save();
 	}

@@ -6,7 +6,7 @@ public class HintCloseButton : MonoBehaviour
 {
 	public void OnHintCloseButton()
     {
-        GameObject objPicCodeBoard = gameObject.transform.parent.gameObject;
-        objPicCodeBoard.SendMessage("OnCloseButton");
+        GameObject objHintBoard = gameObject.transform.parent.gameObject;
+        objHintBoard.SendMessage("OnCloseButton");
     }
 }

@@ -13,11 +13,11 @@ public class HintRightButton : MonoBehaviour
 
     void OnEnable()
     {
-        GameObject rightButtonObj = transform.Find("RightImageObj/Image").gameObject;
-        rightButtonObj.transform.localPosition = new Vector3(-10, 0, 0);
+        GameObject rightImageObj = transform.Find("RightImageObj/Image").gameObject;
+        rightImageObj.transform.localPosition = new Vector3(-10, 0, 0);
         // Starts at x -10 and moves to 10 in half a second; -1 loops forever, each loop starting
         // again from -10.
-        tween = rightButtonObj.transform.DOLocalMoveX(10, 0.5f).SetLoops(-1);
+        tween = rightImageObj.transform.DOLocalMoveX(10, 0.5f).SetLoops(-1);
     }
 
     private void OnDisable()

@@ -17,7 +17,7 @@ public class HowToPlayPage : MonoBehaviour {
 			m_PageMarkObj.transform.localPosition = new Vector3(-340, 390, 0);
 		}
 
-		//アラビア文字はUGUI(Rectangle Mask 2D)でやると死ぬので別オブジェクト制御
+		//アラビア文字はUGUI(RectMask2D)でやると死ぬので別オブジェクト制御
 		if (ApplicationController.language == Const.Language.ARABIC) {
 			m_LocalizeObj.SetActive(false);
 			m_LocalizeARObj.SetActive(true);

@@ -15,9 +15,7 @@ public class Screen250 : MonoBehaviour
 		//Middle/P250/DarkLightObj
 		m_DarkLightObj.SetActive(!ApplicationController.m_OnWashitsuSwitch);
 
-		Transform s = PoolManager.Pools["Effect"].prefabs["EFF_nagareboshi"];
-
-		m_Eff = PoolManager.Pools["Effect"].Spawn(s, new Vector3(11.6f, 13.6f, 22.6f), Quaternion.identity);
+		m_Eff = PoolManager.Pools["Effect"].Spawn(PoolManager.Pools["Effect"].prefabs["EFF_nagareboshi"], new Vector3(11.6f, 13.6f, 22.6f), Quaternion.identity);
 
 	}
 	void OnDestroy()

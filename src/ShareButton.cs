@@ -25,8 +25,7 @@ public class ShareButton : MonoBehaviour
         m_ShareButtonImage.sprite = m_GoogleShareImage;
         // Resources.Load gives null when no asset is at Share/shareImage, and the as cast gives
         // null for a non-texture, so m_ShareImage can be null.
-        Texture2D shareImage = Resources.Load("Share/shareImage") as Texture2D;
-        m_ShareImage = shareImage;
+        m_ShareImage = Resources.Load("Share/shareImage") as Texture2D;
     }
 
     public void OnShareButton()
@@ -50,8 +49,8 @@ public class ShareButton : MonoBehaviour
 
     private void PostNativeShare()
     {
-        var title = GetShareMessage();
-        NativeShare share = new NativeShare().SetText(title);
+        var message = GetShareMessage();
+        NativeShare share = new NativeShare().SetText(message);
         if (m_ShareImage != null)
         {
             share.AddFile(m_ShareImage);
@@ -61,14 +60,14 @@ public class ShareButton : MonoBehaviour
 
     private string GetShareMessage()
     {
-        string title;
+        string message;
 
         string url;
 
         string hashTag;
         string room;
 
-        string title1 = string.Empty;
+        string title = string.Empty;
 
         url = " iOS[https://apps.example/ios] Android[https://apps.example/android]";
 
@@ -80,51 +79,51 @@ public class ShareButton : MonoBehaviour
         // falls to the final else.
         if (ApplicationController.language == Const.Language.JAPANESE)
         {
-            title1 = "脱出ゲーム 開店！焼きたてパン屋さん";
+            title = "脱出ゲーム 開店！焼きたてパン屋さん";
         }
         else if (ApplicationController.language == Const.Language.CHINESE_SIMPLIFIED)
         {
-            title1 = "逃脱游戏 新鲜面包店的开幕日";
+            title = "逃脱游戏 新鲜面包店的开幕日";
         }
         else if (ApplicationController.language == Const.Language.CHINESE_TRADITIONAL)
         {
-            title1 = "逃脫遊戲 新鮮麵包店的開幕日";
+            title = "逃脫遊戲 新鮮麵包店的開幕日";
         }
         else if (ApplicationController.language == Const.Language.KOREAN)
         {
-            title1 = "탈출 게임 신선한 제과점 개장일";
+            title = "탈출 게임 신선한 제과점 개장일";
         }
         else if (ApplicationController.language == Const.Language.SPANISH)
         {
-            title1 = "Escape Juego Día de apertura de una panadería fresca";
+            title = "Escape Juego Día de apertura de una panadería fresca";
         }
         else if (ApplicationController.language == Const.Language.GERMAN)
         {
-            title1 = "Flucht Spiel Eröffnungstag einer frischen Bäckerei";
+            title = "Flucht Spiel Eröffnungstag einer frischen Bäckerei";
         }
         else if (ApplicationController.language == Const.Language.FRENCH)
         {
-            title1 = "Escape Game Ouverture d'une boulangerie fraîche";
+            title = "Escape Game Ouverture d'une boulangerie fraîche";
         }
         else if (ApplicationController.language == Const.Language.RUSSIAN)
         {
-            title1 = "Побег игры День открытия свежей пекарни";
+            title = "Побег игры День открытия свежей пекарни";
         }
         else if (ApplicationController.language == Const.Language.ITALIAN)
         {
-            title1 = "Escape Game Giorno di apertura di una panetteria fresca";
+            title = "Escape Game Giorno di apertura di una panetteria fresca";
         }
         else if (ApplicationController.language == Const.Language.PORTUGUESE)
         {
-            title1 = "Escape Jogo Dia de abertura de uma padaria fresco";
+            title = "Escape Jogo Dia de abertura de uma padaria fresco";
         }
         else if (ApplicationController.language == Const.Language.ARABIC)
         {
-            title1 = "يوم الافتتاح لخباز طازج";
+            title = "يوم الافتتاح لخباز طازج";
         }
         else
         {
-            title1 = "Escape Game : Opening day of a fresh baker’s";
+            title = "Escape Game : Opening day of a fresh baker’s";
         }
 
 
@@ -133,13 +132,13 @@ public class ShareButton : MonoBehaviour
         // only Japanese appends the room hashtag.
         if (ApplicationController.language == Const.Language.JAPANESE)
         {
-            title = title1 + url + hashTag + room;
+            message = title + url + hashTag + room;
         }
         else
         {
-            title = title1 + url + hashTag;
+            message = title + url + hashTag;
         }
 
-        return title;
+        return message;
     }
 }
